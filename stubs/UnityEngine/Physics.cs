@@ -1,0 +1,159 @@
+// Stand-in for the Unity engine's physics: plain box physics only. Rays hit every active box, and each
+// fixed step every Rigidbody's box is tested against the other boxes to send the trigger and collision
+// messages. No push-out and no gravity: the scripts move their bodies themselves.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+
+	[Flags]
+	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
+
+	public struct RaycastHit
+	{
+		public Transform transform;
+		public Vector3 point;
+		public float distance;
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 normal;
+	}
+
+	public class Collision
+	{
+		public GameObject gameObject;
+		public ContactPoint[] contacts;
+	}
+
+	public class Collider : Component
+	{
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 size = Vector3.one;
+		public Vector3 center;
+
+		// World bounds of the box, from its centre, size and the transform.
+		internal void Bounds(out Vector3 min, out Vector3 max)
+		{
+			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+			max = -min;
+			for (int i = 0; i < 8; i++)
+			{
+				var corner = center + Vector3.Scale(size, new Vector3((i & 1) - 0.5f, ((i >> 1) & 1) - 0.5f, ((i >> 2) & 1) - 0.5f));
+				var p = transform.TransformPoint(corner);
+				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
+				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
+			}
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public bool isKinematic;
+		public bool useGravity = true;
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public CollisionDetectionMode collisionDetectionMode;
+		public RigidbodyConstraints constraints;
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		public static float minPenetrationForPenalty = 0.05f;
+		internal static readonly HashSet<(BoxCollider, BoxCollider)> contacts = new HashSet<(BoxCollider, BoxCollider)>();
+
+		static List<BoxCollider> ActiveBoxes()
+		{
+			var boxes = new List<BoxCollider>();
+			foreach (var c in Engine.components)
+				if (c is BoxCollider box && !box.destroyed && box.gameObject.activeInHierarchy) boxes.Add(box);
+			return boxes;
+		}
+
+		// A ray that starts inside a box does not hit that box, as in the engine.
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
+		{
+			var hits = new List<RaycastHit>();
+			Vector3 dir = direction.normalized;
+			if (dir == Vector3.zero || maxDistance <= 0) return hits.ToArray();
+			foreach (var box in ActiveBoxes())
+			{
+				box.Bounds(out var min, out var max);
+				float near = float.NegativeInfinity, far = float.PositiveInfinity;
+				bool miss = false;
+				for (int axis = 0; axis < 3 && !miss; axis++)
+				{
+					float o = Get(origin, axis), d = Get(dir, axis), lo = Get(min, axis), hi = Get(max, axis);
+					if (Math.Abs(d) < 1e-9f)
+					{
+						miss = o < lo || o > hi;
+						continue;
+					}
+					float t1 = (lo - o) / d, t2 = (hi - o) / d;
+					near = Math.Max(near, Math.Min(t1, t2));
+					far = Math.Min(far, Math.Max(t1, t2));
+				}
+				if (miss || near > far || near < 0 || near > maxDistance) continue;
+				hits.Add(new RaycastHit { transform = box.transform, point = origin + dir * near, distance = near });
+			}
+			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			return hits.ToArray();
+		}
+
+		static float Get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
+
+		// One fixed step: every pair of overlapping boxes of which one carries a Rigidbody.
+		internal static void Step()
+		{
+			var boxes = ActiveBoxes();
+			var now = new HashSet<(BoxCollider, BoxCollider)>();
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count; j++)
+				{
+					BoxCollider a = boxes[i], b = boxes[j];
+					if (a.gameObject == b.gameObject || (a.rigidbody == null && b.rigidbody == null)) continue;
+					a.Bounds(out var aMin, out var aMax);
+					b.Bounds(out var bMin, out var bMax);
+					int axis = -1;
+					float least = float.MaxValue;
+					for (int k = 0; k < 3; k++)
+					{
+						float overlap = Math.Min(Get(aMax, k), Get(bMax, k)) - Math.Max(Get(aMin, k), Get(bMin, k));
+						if (overlap < 0) { axis = -2; break; }
+						if (overlap < least) { least = overlap; axis = k; }
+					}
+					if (axis < 0) continue;
+					var pair = (a, b);
+					now.Add(pair);
+					bool entered = !contacts.Contains(pair);
+					if (a.isTrigger || b.isTrigger)
+					{
+						Engine.Message(a.gameObject, entered ? "OnTriggerEnter" : "OnTriggerStay", b);
+						Engine.Message(b.gameObject, entered ? "OnTriggerEnter" : "OnTriggerStay", a);
+						continue;
+					}
+					float side = Get(aMin, axis) + Get(aMax, axis) >= Get(bMin, axis) + Get(bMax, axis) ? 1 : -1;
+					var normal = new Vector3(axis == 0 ? side : 0, axis == 1 ? side : 0, axis == 2 ? side : 0);
+					string message = entered ? "OnCollisionEnter" : "OnCollisionStay";
+					Engine.Message(a.gameObject, message, new Collision { gameObject = b.gameObject, contacts = new[] { new ContactPoint { normal = normal } } });
+					Engine.Message(b.gameObject, message, new Collision { gameObject = a.gameObject, contacts = new[] { new ContactPoint { normal = -normal } } });
+				}
+			foreach (var pair in contacts)
+				if (!now.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger))
+				{
+					if (!pair.Item1.destroyed) Engine.Message(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
+					if (!pair.Item2.destroyed) Engine.Message(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
+				}
+			contacts.Clear();
+			contacts.UnionWith(now);
+		}
+	}
+}
