@@ -68,17 +68,16 @@ namespace UnityEngine
 					r.wasVisible = r.isVisible;
 					Message(r.gameObject, r.wasVisible ? "OnBecameVisible" : "OnBecameInvisible");
 				}
-			foreach (var obj in pendingDestroy.ToArray()) DestroyImmediateNow(obj);
+			foreach (var obj in pendingDestroy.ToArray()) Object.DestroyImmediate(obj);
 			pendingDestroy.Clear();
 			components.RemoveAll(c => c.destroyed);
+			QualitySettings.Apply();
 			if (reloadRequested)
 			{
 				reloadRequested = false;
 				Load();
 			}
 		}
-
-		static void DestroyImmediateNow(Object obj) { Object.DestroyImmediate(obj); }
 
 		static bool Runs(MonoBehaviour mb)
 		{

@@ -8,8 +8,19 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
 		internal bool destroyed;
+
+		// A component's name is its object's.
+		public string name
+		{
+			get { return this is Component c ? c.gameObject.name : objectName; }
+			set
+			{
+				if (this is Component c) c.gameObject.name = value;
+				else objectName = value;
+			}
+		}
 
 		public static bool operator ==(Object a, Object b)
 		{
