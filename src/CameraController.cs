@@ -58,14 +58,12 @@ public class CameraController : MonoBehaviour {
 		distance = depthValue/(Mathf.Tan(angle * Mathf.Deg2Rad));
 		
 		
-		// Angle changes below half a degree are ignored so the field of view moves in steps
+		// Angle changes below half a degree are held back so the field of view moves in steps
 		// instead of drifting every frame.
-		if(Mathf.Abs(lastAngle - angle) < 0.5f)
-		angle = lastAngle;
-		else
+		if(Mathf.Abs(lastAngle - angle) >= 0.5f)
 		lastAngle = angle;
 		
-		camera.fieldOfView = angle * 2;
+		camera.fieldOfView = lastAngle * 2;
 	
 		
 		//calc xOffset,.. value about position of character in the whole frame~
