@@ -95,9 +95,9 @@ public class ArmController : MonoBehaviour {
 			hands[0].localPosition = p0;
 
 			Vector3 p1 = hands[1].localPosition;
-			// Hand 1 is placed from hand 0's starting X and Z, mirrored by subtracting v.
-			p1.x = sPX0 - v/ 1.8f;
-			p1.z = sPZ0 - 0.8f*v;
+			// Hand 1 sways around its own starting X and Z, mirrored by subtracting v.
+			p1.x = sPX1 - v/ 1.8f;
+			p1.z = sPZ1 - 0.8f*v;
 			hands[1].localPosition = p1;
 		}
 		else//if attacking: at first the position and rotation changed to where when attack...player released keyboard so determine next step is to fade-out...

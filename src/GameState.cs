@@ -73,8 +73,8 @@ public class GameState : MonoBehaviour
 	
 	public static void GetEnd()                //set the end
 	{
-		// Resets the fade to transparent black so case 2 fades in from zero.
-		AmbientLight.targetAdjustLight = Color.black;
+		// Resets the fade to transparent white so case 2 fades to paper from zero.
+		AmbientLight.targetAdjustLight = Color.white;
 		AmbientLight.targetAdjustLight.a = 0;
 		gameState = 2;
 	}

@@ -61,7 +61,7 @@ public class HouseSet : MonoBehaviour {
 		//处理顶上的几块板
 		part[7].localPosition = new Vector3(-0.51f*size.x - 0.5f, size.y, 0);
 		part[8].localPosition = new Vector3(0, size.y, 0.51f*size.z + 0.5f);
-		part[9].localPosition = new Vector3(0.51f*size.x, size.y+0.5f, 0);
+		part[9].localPosition = new Vector3(0.51f*size.x + 0.5f, size.y, 0);
 		part[10].localPosition = new Vector3(0, size.y, -0.51f*size.z - 0.5f);
 		part[14].localPosition = new Vector3(-0.51f*size.x - 0.5f, 0, 0);
 		part[15].localPosition = new Vector3(0, 0, 0.51f*size.z + 0.5f);

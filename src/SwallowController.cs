@@ -26,9 +26,6 @@ private float ranSpeed;
 	
 	// Update is called once per frame
 	void Update () {
-			// Resets ambient light to white each frame, so the title tint becomes fully
-			// transparent-black plus alpha.
-			AmbientLight.ambientLight=Color.white;
 		startF=transform.position;                     
      	dirF=transform.TransformDirection(Vector3.forward);
 	    startR=transform.position;                     
