@@ -9,6 +9,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();
+		internal static readonly List<BoxCollider> boxes = new List<BoxCollider>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static bool loading;
 		internal static bool reloadRequested;
@@ -35,6 +36,7 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray()) go.Remove();
 			objects.Clear();
 			components.Clear();
+			boxes.Clear();
 			pendingDestroy.Clear();
 			Physics.contacts.Clear();
 			Time.levelStart = Time.time;
@@ -84,10 +86,11 @@ namespace UnityEngine
 			return !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy;
 		}
 
+		// Components made during a pass wait for the next one.
 		static void StartAll()
 		{
-			foreach (var c in components.ToArray())
-				if (c is MonoBehaviour mb && !mb.started && Runs(mb))
+			for (int i = 0, count = components.Count; i < count; i++)
+				if (components[i] is MonoBehaviour mb && !mb.started && Runs(mb))
 				{
 					mb.started = true;
 					mb.Send("Start");
@@ -96,8 +99,8 @@ namespace UnityEngine
 
 		static void SendAll(string message)
 		{
-			foreach (var c in components.ToArray())
-				if (c is MonoBehaviour mb && mb.started && Runs(mb)) mb.Send(message);
+			for (int i = 0, count = components.Count; i < count; i++)
+				if (components[i] is MonoBehaviour mb && mb.started && Runs(mb)) mb.Send(message);
 		}
 
 		// Sends a message to every running script on one object.

@@ -2,6 +2,8 @@
 // MonoBehaviour, with the members the game's scripts call. The scene is the list in Engine.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 
 namespace UnityEngine
@@ -122,6 +124,7 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			Engine.components.Add(c);
+			if (c is BoxCollider box) Engine.boxes.Add(box);
 		}
 
 		public Component GetComponent(Type type)
@@ -180,6 +183,7 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
+		static readonly Dictionary<Type, List<FieldInfo>> fields = new Dictionary<Type, List<FieldInfo>>();
 		public GameObject gameObject;
 		internal bool awoken;
 
@@ -210,20 +214,26 @@ namespace UnityEngine
 		// Points the copied fields that refer into the cloned hierarchy at the clones.
 		internal void Remap(Dictionary<Object, Object> map)
 		{
-			for (var type = GetType(); type != typeof(Component); type = type.BaseType)
-				foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			if (!fields.TryGetValue(GetType(), out var list))
+			{
+				list = new List<FieldInfo>();
+				for (var type = GetType(); type != typeof(Component); type = type.BaseType)
+					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (typeof(Object).IsAssignableFrom(field.FieldType) || typeof(Object[]).IsAssignableFrom(field.FieldType)) list.Add(field);
+				fields[GetType()] = list;
+			}
+			foreach (var field in list)
+			{
+				object value = field.GetValue(this);
+				if (value is Object o && map.TryGetValue(o, out var mapped)) field.SetValue(this, mapped);
+				else if (value is Object[] array)
 				{
-					if (field.Name == "gameObject" && type == typeof(Component)) continue;
-					object value = field.GetValue(this);
-					if (value is Object o && map.TryGetValue(o, out var mapped)) field.SetValue(this, mapped);
-					else if (value is Object[] array && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
-					{
-						var copy = (Object[])array.Clone();
-						for (int i = 0; i < copy.Length; i++)
-							if (copy[i] != null && map.TryGetValue(copy[i], out var m)) copy[i] = m;
-						field.SetValue(this, copy);
-					}
+					var copy = (Object[])array.Clone();
+					for (int i = 0; i < copy.Length; i++)
+						if ((object)copy[i] != null && map.TryGetValue(copy[i], out var m)) copy[i] = m;
+					field.SetValue(this, copy);
 				}
+			}
 		}
 	}
 
@@ -235,7 +245,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), Action<MonoBehaviour, object>> messages = new Dictionary<(Type, string), Action<MonoBehaviour, object>>();
 
 		public static void print(object message)
 		{
@@ -249,27 +259,35 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Messages are found by name whatever their access, as the engine does.
-		internal bool Send(string message, object argument = null)
+		// Messages are found by name whatever their access, as the engine does; an error in one is
+		// reported and the loop goes on.
+		internal void Send(string message, object argument = null)
 		{
 			var key = (GetType(), message);
-			if (!messages.TryGetValue(key, out var method))
+			if (!messages.TryGetValue(key, out var call))
 			{
+				MethodInfo method = null;
 				for (var type = GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
 					foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (m.Name == message && m.GetParameters().Length == (argument == null ? 0 : 1)) { method = m; break; }
-				messages[key] = method;
+				if (method != null)
+				{
+					var self = Expression.Parameter(typeof(MonoBehaviour));
+					var arg = Expression.Parameter(typeof(object));
+					var args = method.GetParameters().Select(p => Expression.Convert(arg, p.ParameterType));
+					call = Expression.Lambda<Action<MonoBehaviour, object>>(Expression.Call(Expression.Convert(self, method.DeclaringType), method, args), self, arg).Compile();
+				}
+				messages[key] = call;
 			}
-			if (method == null) return false;
+			if (call == null) return;
 			try
 			{
-				method.Invoke(this, argument == null ? null : new[] { argument });
+				call(this, argument);
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Engine.log(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + GetType().Name + "." + message);
+				Engine.log(e.GetType().Name + ": " + e.Message + " in " + GetType().Name + "." + message);
 			}
-			return true;
 		}
 	}
 }

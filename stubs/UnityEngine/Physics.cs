@@ -42,15 +42,12 @@ namespace UnityEngine
 		// World bounds of the box, from its centre, size and the transform.
 		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
-			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-			max = -min;
-			for (int i = 0; i < 8; i++)
-			{
-				var corner = center + Vector3.Scale(size, new Vector3((i & 1) - 0.5f, ((i >> 1) & 1) - 0.5f, ((i >> 2) & 1) - 0.5f));
-				var p = transform.TransformPoint(corner);
-				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
-				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
-			}
+			transform.World(out var position, out var r, out var scale);
+			Vector3 mid = position + r * Vector3.Scale(scale, center), half = Vector3.Scale(scale, size) / 2;
+			Vector3 x = r * new Vector3(half.x, 0, 0), y = r * new Vector3(0, half.y, 0), z = r * new Vector3(0, 0, half.z);
+			var extent = new Vector3(Math.Abs(x.x) + Math.Abs(y.x) + Math.Abs(z.x), Math.Abs(x.y) + Math.Abs(y.y) + Math.Abs(z.y), Math.Abs(x.z) + Math.Abs(y.z) + Math.Abs(z.z));
+			min = mid - extent;
+			max = mid + extent;
 		}
 	}
 
@@ -73,8 +70,9 @@ namespace UnityEngine
 		static List<BoxCollider> ActiveBoxes()
 		{
 			var boxes = new List<BoxCollider>();
-			foreach (var c in Engine.components)
-				if (c is BoxCollider box && !box.destroyed && box.gameObject.activeInHierarchy) boxes.Add(box);
+			Engine.boxes.RemoveAll(box => box.destroyed);
+			foreach (var box in Engine.boxes)
+				if (box.gameObject.activeInHierarchy) boxes.Add(box);
 			return boxes;
 		}
 

@@ -80,6 +80,22 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 
+		// World position, rotation and scale in one walk up the parents.
+		internal void World(out Vector3 worldPosition, out Quaternion worldRotation, out Vector3 worldScale)
+		{
+			if (parentTransform == null)
+			{
+				worldPosition = localPosition;
+				worldRotation = localRotation;
+				worldScale = localScale;
+				return;
+			}
+			parentTransform.World(out var p, out var r, out var s);
+			worldPosition = p + r * Vector3.Scale(s, localPosition);
+			worldRotation = r * localRotation;
+			worldScale = Vector3.Scale(s, localScale);
+		}
+
 		internal Vector3 TransformPoint(Vector3 point)
 		{
 			Vector3 p = localPosition + localRotation * Vector3.Scale(localScale, point);
