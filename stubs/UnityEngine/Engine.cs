@@ -25,9 +25,16 @@ namespace UnityEngine
 		// Every object in the scene, active or not, in the order they were made.
 		public static GameObject[] AllObjects() { return objects.ToArray(); }
 
+		// Starts the game: a new clock, no keys held, the default quality level, then the scene.
 		public static void LoadScene(Action sceneBuilder)
 		{
 			builder = sceneBuilder;
+			Time.time = 0;
+			fixedTime = 0;
+			quitRequested = false;
+			Input.NextFrame(new KeyCode[0]);
+			QualitySettings.nextLevel = 0;
+			QualitySettings.Apply();
 			Load();
 		}
 
