@@ -132,17 +132,23 @@ namespace UnityEngine
 					var pair = (a, b);
 					now.Add(pair);
 					bool entered = !contacts.Contains(pair);
+					// Enter on the first step of an overlap, Stay on every step of it.
 					if (a.isTrigger || b.isTrigger)
 					{
-						Engine.Message(a.gameObject, entered ? "OnTriggerEnter" : "OnTriggerStay", b);
-						Engine.Message(b.gameObject, entered ? "OnTriggerEnter" : "OnTriggerStay", a);
+						if (entered) Engine.Message(a.gameObject, "OnTriggerEnter", b);
+						if (entered) Engine.Message(b.gameObject, "OnTriggerEnter", a);
+						Engine.Message(a.gameObject, "OnTriggerStay", b);
+						Engine.Message(b.gameObject, "OnTriggerStay", a);
 						continue;
 					}
 					float side = Get(aMin, axis) + Get(aMax, axis) >= Get(bMin, axis) + Get(bMax, axis) ? 1 : -1;
 					var normal = new Vector3(axis == 0 ? side : 0, axis == 1 ? side : 0, axis == 2 ? side : 0);
-					string message = entered ? "OnCollisionEnter" : "OnCollisionStay";
-					Engine.Message(a.gameObject, message, new Collision { gameObject = b.gameObject, contacts = new[] { new ContactPoint { normal = normal } } });
-					Engine.Message(b.gameObject, message, new Collision { gameObject = a.gameObject, contacts = new[] { new ContactPoint { normal = -normal } } });
+					var toA = new Collision { gameObject = b.gameObject, contacts = new[] { new ContactPoint { normal = normal } } };
+					var toB = new Collision { gameObject = a.gameObject, contacts = new[] { new ContactPoint { normal = -normal } } };
+					if (entered) Engine.Message(a.gameObject, "OnCollisionEnter", toA);
+					if (entered) Engine.Message(b.gameObject, "OnCollisionEnter", toB);
+					Engine.Message(a.gameObject, "OnCollisionStay", toA);
+					Engine.Message(b.gameObject, "OnCollisionStay", toB);
 				}
 			foreach (var pair in contacts)
 				if (!now.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger))
