@@ -74,4 +74,82 @@ public class PlayerTests
 		Play.Frames(20);
 		Assert.True(Play.Player.position.y > ground + 0.5f);
 	}
+
+	[Fact]
+	public void ThePlayerStopsAtTheWatersEdgeAndCannotJumpThereButWalksBack()
+	{
+		Play.Start();
+		Play.ToControl();
+		var log = new System.Collections.Generic.List<string>();
+		Engine.log = log.Add;
+		Play.Frames(240, KeyCode.A);
+		Engine.log = System.Console.WriteLine;
+		float x = Play.Player.position.x, y = Play.Player.position.y;
+		Assert.InRange(x, -3.3f, -3.2f);
+		Assert.Contains("在水边", log);
+		Play.Frames(30, KeyCode.A, KeyCode.Space);
+		Assert.Equal(x, Play.Player.position.x);
+		Assert.Equal(y, Play.Player.position.y);
+		Play.Frames(30, KeyCode.D);
+		Assert.True(Play.Player.position.x > x + 0.3f);
+	}
+
+	[Fact]
+	public void AStepInTheGroundAheadSwaysTheBody()
+	{
+		Play.Start();
+		Play.ToControl();
+		var head = Play.Find("Head").transform;
+		Play.Frames(60, KeyCode.D);
+		Assert.Equal(0, Mathf.LerpAngle(0, head.localEulerAngles.y, 1), 3);
+		Play.Frames(60, KeyCode.D);
+		Assert.True(Mathf.LerpAngle(0, head.localEulerAngles.y, 1) < -5);
+	}
+
+	// Walks right and left by turns: each change of direction is a reversal.
+	static void Reverse(int times)
+	{
+		for (int i = 0; i <= times; i++) Play.Frames(2, i % 2 == 0 ? KeyCode.D : KeyCode.A);
+	}
+
+	[Fact]
+	public void ReversingRaisesChaosAndRainBringsNightFogAndAWiderView()
+	{
+		Play.Start();
+		Play.ToControl();
+		float fov = Camera.main.fieldOfView;
+		Reverse(40);
+		Assert.True(GameInfo.chaosLineValue > 38);
+		Assert.True(GameInfo.isRaining);
+		float chaos = GameInfo.chaosLineValue;
+		Play.Frames(60);
+		Assert.Equal(chaos - 0.625f, GameInfo.chaosLineValue, 2);
+		Play.Frames(120);
+		Assert.True(AmbientLight.ambientLight.r < 0.05f);
+		Assert.True(Play.Get<Renderer>("Hills").sharedMaterials[0].color.r > 0.95f);
+		Assert.True(Play.Get<Renderer>("Clouds").sharedMaterials[0].color.a < 0.05f);
+		Assert.True(Play.Get<Renderer>("Wings").sharedMaterials[0].color.a < 0.05f);
+		Assert.True(RenderSettings.fogEndDistance < 200);
+		Assert.True(Camera.main.fieldOfView > fov + 1);
+	}
+
+	[Fact]
+	public void ChaosDecaysAndTheRainTogglesOnARiseAtLeastFiveSecondsApart()
+	{
+		Play.Start();
+		Play.ToControl();
+		Reverse(11);
+		Assert.True(GameInfo.isRaining);
+		float chaos = GameInfo.chaosLineValue;
+		Play.Frames(150);
+		Assert.Equal(chaos - 0.9375f, GameInfo.chaosLineValue, 2);
+		Play.Frames(2, KeyCode.D);
+		Assert.True(GameInfo.chaosValue > 0.4f);
+		Assert.True(GameInfo.isRaining);
+		Play.Frames(200);
+		Play.Frames(2, KeyCode.A);
+		Assert.False(GameInfo.isRaining);
+		Play.Frames(180);
+		Assert.True(AmbientLight.ambientLight.r > 0.95f);
+	}
 }
