@@ -178,7 +178,7 @@ public static class Scene
 		Box(raft, 4, 0.4f, 2, 0);
 		Add<Rigidbody>(raft);
 		Add<RaftOutput>(raft);
-		Box(Make("ControlArea", raft, 0, 0, 0), 4, 2, 2, 1).isTrigger = true;
+		Box(Make("ControlArea", raft, -0.75f, 0, 0), 2.5f, 2, 2, 1).isTrigger = true;
 		var stick = Make("Stick", raft, 0, 0.2f, 0);
 		Paint(stick);
 		output.theStick = arms.theStick = Add<StickController>(stick);

@@ -152,4 +152,67 @@ public class PlayerTests
 		Play.Frames(180);
 		Assert.True(AmbientLight.ambientLight.r > 0.95f);
 	}
+
+	[Fact]
+	public void ThePlayerRidesTheRaftTakesThePolePuntsTurnsItAndLetsGo()
+	{
+		Play.Start();
+		Play.ToControl();
+		var output = Play.Get<PlayerOutput>("Player");
+		var raft = Play.Find("Raft").transform;
+		Play.Frames(780, KeyCode.D);
+		Assert.True(output.isOnRaft);
+		Assert.Same(raft, Play.Player.parent);
+		Assert.InRange(Play.Player.position.x, 7.2f, 7.4f);
+		Play.Frames(1, KeyCode.Space);
+		Assert.False(output.isControllingRaft);
+		Play.Frames(60, KeyCode.A);
+		Play.Frames(1, KeyCode.Space);
+		Assert.True(output.isControllingRaft);
+		Play.Frames(100);
+		float x = raft.position.x;
+		Play.Frames(120, KeyCode.D);
+		Assert.True(raft.position.x > x + 1);
+		Assert.True(Play.Find("Stick").transform.localScale.x < 1);
+		Play.Frames(1, KeyCode.D, KeyCode.W);
+		Play.Frames(60, KeyCode.D);
+		Assert.InRange(Yaw(raft), -60, -1);
+		Play.Frames(1, KeyCode.D, KeyCode.S);
+		Play.Frames(240, KeyCode.D);
+		Assert.InRange(Yaw(raft), -91, -80);
+		Play.Frames(1, KeyCode.Space);
+		Assert.False(output.isControllingRaft);
+	}
+
+	[Fact]
+	public void ThePoleIsTakenInTheControlAreaFacingAlongTheRaftAndNotWithinItsLock()
+	{
+		Play.Start();
+		Play.ToControl();
+		var output = Play.Get<PlayerOutput>("Player");
+		Play.Frames(600, KeyCode.D);
+		Assert.True(output.canControlRaft);
+		Play.Frames(30, KeyCode.W);
+		Play.Frames(1, KeyCode.Space);
+		Assert.False(output.isControllingRaft);
+		Play.Frames(300, KeyCode.S);
+		Play.Frames(1, KeyCode.Space);
+		Assert.True(output.isControllingRaft);
+		Play.Frames(30);
+		Play.Frames(1, KeyCode.Space);
+		Assert.True(output.isControllingRaft);
+		Play.Frames(70);
+		Play.Frames(1, KeyCode.Space);
+		Assert.False(output.isControllingRaft);
+		Play.Frames(30);
+		Play.Frames(1, KeyCode.Space);
+		Assert.False(output.isControllingRaft);
+		Play.Frames(90, KeyCode.D);
+		Assert.False(output.canControlRaft);
+		float y = Play.Player.position.y;
+		Play.Frames(1, KeyCode.Space);
+		Play.Frames(20);
+		Assert.False(output.isControllingRaft);
+		Assert.True(Play.Player.position.y > y + 0.5f);
+	}
 }
