@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -10,14 +10,18 @@ using Xunit;
 // frames of 1/60 s holding keys, as the example does.
 static class Play
 {
+	static Dictionary<FieldInfo, object> initial;
+
 	public static void Start(int seed = 1)
 	{
-		foreach (var type in typeof(GameInfo).Assembly.GetTypes())
+		if (initial == null)
 		{
-			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			type.TypeInitializer?.Invoke(null, null);
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (var type in typeof(GameInfo).Assembly.GetTypes())
+				foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!field.IsLiteral && !field.IsInitOnly) initial[field] = field.GetValue(null);
 		}
+		foreach (var pair in initial) pair.Key.SetValue(null, pair.Value);
 		Scene.Start(seed);
 	}
 

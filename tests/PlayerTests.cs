@@ -215,4 +215,64 @@ public class PlayerTests
 		Assert.False(output.isControllingRaft);
 		Assert.True(Play.Player.position.y > y + 0.5f);
 	}
+
+	// The trip as the example's key script plays it: onto the raft, the pole, a punt, and letting go
+	// while the raft coasts through the ShowTown trigger.
+	static void RideToTown()
+	{
+		Play.ToControl();
+		Play.Frames(600, KeyCode.D);
+		Play.Frames(1, KeyCode.Space);
+		Play.Frames(100);
+		Play.Frames(300, KeyCode.D);
+		Play.Frames(300);
+		Play.Frames(1, KeyCode.Space);
+		Play.Frames(240);
+	}
+
+	[Fact]
+	public void TheTownIsKeptFadedAndHiddenUntilThePlayerEntersShowTown()
+	{
+		Play.Start();
+		var house = Play.Get<Renderer>("House");
+		var raft = Play.Find("Raft").transform;
+		Play.Frames(30);
+		Assert.True(Play.Get<Renderer>("StartDisappear").sharedMaterials[0].color.a < 0.6f);
+		Play.Frames(60);
+		Assert.Equal(0, Play.Count("StartDisappear"));
+		Assert.True(house.sharedMaterials[0].color.a <= 0.2f);
+		Play.Frames(40);
+		Assert.False(Play.Find("Town").activeInHierarchy);
+		RideToTown();
+		Assert.True(Play.Find("Town").activeInHierarchy);
+		Assert.False(Play.Find("Islands").activeInHierarchy);
+		Assert.InRange(raft.position.x, 860, 870);
+		Assert.InRange(Play.Player.position.x, 860, 870);
+		Assert.True(house.sharedMaterials[0].color.a > 0.2f);
+		Vector3 drift = raft.position;
+		Play.Frames(300);
+		Assert.True(house.sharedMaterials[0].color.a >= 1);
+		Assert.Null(house.GetComponent<AlphaFade>());
+		Assert.NotEqual(drift.z, raft.position.z);
+	}
+
+	[Fact]
+	public void TouchingTheEndFadesToPaperThenBlackWithTheMusicAndQuits()
+	{
+		Play.Start();
+		RideToTown();
+		for (int i = 0; i < 400 && GameState.gameState == 1; i++) Play.Frames(1, KeyCode.D);
+		Assert.Equal(2, GameState.gameState);
+		Play.Frames(30);
+		Assert.False(GameInfo.canControl);
+		Assert.InRange(AmbientLight.adjustLight.a, 0.2f, 0.9f);
+		Assert.Equal(1, AmbientLight.adjustLight.r, 2);
+		Play.Frames(60);
+		Assert.Equal(3, GameState.gameState);
+		Play.Frames(60);
+		Assert.True(AmbientLight.adjustLight.r < 0.2f);
+		Assert.True(Play.Get<AudioSource>("GameSystem").volume < 0.9f);
+		Play.Frames(240);
+		Assert.True(Engine.quitRequested);
+	}
 }
