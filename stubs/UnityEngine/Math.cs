@@ -146,9 +146,6 @@ namespace UnityEngine
 		public float y { get => m_Y; set => m_Y = value; }
 		public float width { get => m_Width; set => m_Width = value; }
 		public float height { get => m_Height; set => m_Height = value; }
-
-		public override string ToString() =>
-			string.Format(System.Globalization.CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_X, m_Y, m_Width, m_Height);
 	}
 
 	public static class Mathf
@@ -182,7 +179,6 @@ namespace UnityEngine
 		public static float Abs(float f) => MathF.Abs(f);
 		public static int Abs(int value) => Math.Abs(value);
 		public static float Log10(float f) => MathF.Log10(f);
-		public static float Sqrt(float f) => MathF.Sqrt(f);
 	}
 
 	public struct Quaternion
@@ -294,8 +290,5 @@ namespace UnityEngine
 			float pitch = -MathF.Asin(Mathf.Clamp(f.y, -1f, 1f)) * Mathf.Rad2Deg;
 			return Euler(pitch, yaw, 0f);
 		}
-
-		public override string ToString() =>
-			string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
 	}
 }

@@ -40,8 +40,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name; }
-
 		// Deferred to the end of the frame, as in the engine.
 		public static void Destroy(Object obj)
 		{
