@@ -33,7 +33,7 @@ public class CameraController : MonoBehaviour {
 		if(camera.aspect < 2)
 		{
 			// For aspects under 2, letterboxes the viewport to a 7:3 frame; e.g. 1280x720 gives rH
-			// ≈ 0.167 and viewport height ≈ 0.667.
+			// ≈ 0.119 and viewport height ≈ 0.762.
 			float rH = (camera.pixelRect.height - camera.pixelRect.width/7*3) * 1.0f / (2*camera.pixelRect.height);
 			
 			float tv;
