@@ -5,13 +5,6 @@ using Xunit;
 
 public class SceneTests
 {
-	// A fresh game keeps the town faded; Play.Start's reset leaves ShowTown.ifKeepFade false.
-	static void Start()
-	{
-		Play.Start();
-		ShowTown.ifKeepFade = true;
-	}
-
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < 0.001f, expected + " != " + actual);
@@ -26,7 +19,7 @@ public class SceneTests
 	[Fact]
 	public void HousesGetHeightRoofMirroringDroppedPartsAndShadowAndAtlasPiecesTheirTiles()
 	{
-		Start();
+		Play.Start();
 		var island = Play.Find("IslandA").transform;
 		var shadowTexture = island.Find("Part0").GetComponent<AtlasChooser>().shadowTexture;
 		Play.Frames(2);
@@ -84,7 +77,7 @@ public class SceneTests
 	[Fact]
 	public void LandBlocksFitTheirPartsAndLandToTheBoxAndSitOnTheGround()
 	{
-		Start();
+		Play.Start();
 		Play.Find("IslandB").transform.position = new Vector3(2, 3, 0);
 		Play.Frames(2);
 		foreach (var name in new[] { "IslandA", "IslandB", "TownLand" })
@@ -112,7 +105,7 @@ public class SceneTests
 		Screen.showCursor = false;
 		Screen.lockCursor = true;
 		Application.runInBackground = true;
-		Start();
+		Play.Start();
 		Play.Frames(1);
 		Assert.Equal(1, QualitySettings.GetQualityLevel());
 		Assert.Equal(0.01f, Physics.minPenetrationForPenalty);
@@ -121,6 +114,7 @@ public class SceneTests
 		Assert.False(Application.runInBackground);
 		Assert.Null(Play.Get<PhysicsSetting>("GameSystem"));
 		Assert.Null(Play.Get<PosToPlayer>("PosToPlayer"));
+		Assert.Equal(Vector3.zero, Play.Find("PosToPlayer").transform.position);
 		Play.Frames(2);
 		Assert.Equal(3, QualitySettings.GetQualityLevel());
 		Assert.NotNull(Play.Get<PrintQuality>("GameSystem"));
@@ -144,7 +138,7 @@ public class SceneTests
 	[Fact]
 	public void CameraFollowsFromBehindOnTheWalkingSideLetterboxedAndFadesWhatBlocksTheView()
 	{
-		Start();
+		Play.Start();
 		var camera = Play.Get<Camera>("Main Camera");
 		var tree = Engine.AllObjects().First(go => go.name == "PeachTree" && go.GetComponent<AlphaFade>() != null).transform.Find("Tree").GetComponent<Renderer>();
 		Play.ToControl();
@@ -167,7 +161,7 @@ public class SceneTests
 	[Fact]
 	public void APoemFadesInAndOutOnTheWalkingSideAndChangesEveryFortySeconds()
 	{
-		Start();
+		Play.Start();
 		var poem = Play.Get<GUITexture>("Poem");
 		var textures = Play.Get<PoemCon>("Poem").texture;
 		Play.Frames(155);
@@ -199,7 +193,7 @@ public class SceneTests
 	[Fact]
 	public void RReloadsTheSceneKeepingStaticsAndHoldingEscapeQuits()
 	{
-		Start();
+		Play.Start();
 		Play.ToControl();
 		Play.Frames(30, KeyCode.D);
 		Play.Frames(30, KeyCode.A);
