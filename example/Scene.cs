@@ -83,8 +83,9 @@ public static class Scene
 		Add<WaterMark>(waterMark);
 		Paint(waterMark);
 
-		var water = Make("Water", null, 450, -0.5f, 0);
-		Box(water, 1100, 1, 200, 0);
+		// A thin box whose top is the water's surface, so the fish's upward probes stay under it.
+		var water = Make("Water", null, 450, 0, 0);
+		Box(water, 1100, 0.1f, 200, -0.05f);
 		Paint(water);
 
 		// The player, origin at its feet, on the higher of the two start blocks.
