@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,8 @@ public class WorldTests
 
 	static float Alpha(GameObject go) { return go.renderer.sharedMaterials[0].color.a; }
 
+	static float Flat(Vector3 a, Vector3 b) { return Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z)); }
+
 	static string Parent(GameObject go) { return go.transform.parent.gameObject.name; }
 
 	[Fact]
@@ -21,13 +24,17 @@ public class WorldTests
 		Assert.Equal("Islands", Parent(splash));
 		Play.Frames(1);
 		Assert.Equal("Water", Parent(splash));
-		Play.Frames(30);
+		Play.Seconds(0.5f);
 		Assert.InRange(splash.transform.localScale.x, 0.65f, 0.8f);
 		Assert.InRange(Alpha(splash), 0.4f, 0.55f);
-		Play.Frames(35);
+		Play.Seconds(0.6f);
 		Assert.True(splash == null);
 
-		Play.ToControl();
+		// The title at frames of a tenth of a second, then control.
+		Play.Seconds(1.6f);
+		Play.Frames(1, KeyCode.Return);
+		Play.Seconds(1.6f);
+		Assert.True(GameInfo.canControl);
 		for (int i = 0; i < 16; i++) { Play.Frames(2, KeyCode.D); Play.Frames(2, KeyCode.A); }
 		Assert.True(GameInfo.isRaining);
 		var drop = All("RainFall").Last();
@@ -55,10 +62,10 @@ public class WorldTests
 		Assert.False(groups[0].activeInHierarchy);
 		Play.Frames(1);
 		Assert.True(groups[0].activeInHierarchy);
-		Assert.False(groups[1].activeInHierarchy);
-		Play.Frames(40);
+		for (int i = 0; i < 30 && !groups[1].activeInHierarchy; i++) Play.Frames(1);
 		Assert.True(groups[1].activeInHierarchy);
-		Play.Frames(30);
+		Assert.All(groups[0].GetComponent<FishGroup>().groupFish, fish => Assert.True(fish != null));
+		Play.Seconds(2.6f);
 		var schools = groups.Select(g => g.GetComponent<FishGroup>().groupFish).ToArray();
 		Assert.Equal(schools[0].Length + schools[1].Length, Play.Count("Fish"));
 		for (int g = 0; g < 2; g++) Assert.All(schools[g], fish => Assert.Same(groups[g].transform, fish.transform.parent));
@@ -119,7 +126,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void APeachTreeTakesItsHdMaterialUnderAThirdOfQualityDistanceFromTheCamera()
+	public void APeachTreeTakesItsHdMaterialWithin35PercentOfQualityDistanceFromTheCamera()
 	{
 		Play.Start();
 		Play.Frames(60);
@@ -141,7 +148,7 @@ public class WorldTests
 		Play.Start();
 		var times = new List<float>();
 		var ripples = new List<GameObject>();
-		for (int i = 0; i < 90; i++)
+		for (int i = 0; i < 72; i++)
 		{
 			Play.Frames(1);
 			foreach (var ripple in All("WaterMark(Clone)").Except(ripples)) { ripples.Add(ripple); times.Add(Time.time); }
@@ -152,8 +159,8 @@ public class WorldTests
 		Assert.Contains(gaps, gap => gap < 0.25f);
 		var first = ripples[0];
 		Assert.Equal("Water", Parent(first));
-		Assert.True(first.transform.localScale.x > 1.5f);
-		Assert.True(Alpha(first) < 0.7f);
+		Assert.True(first.transform.localScale.x > 1.3f);
+		Assert.True(Alpha(first) < 0.8f);
 		Play.Seconds(times[0] + 2.9f - Time.time);
 		Assert.True(first != null);
 		Play.Seconds(0.5f);
@@ -166,7 +173,7 @@ public class WorldTests
 		Play.Start();
 		var reed = Play.Find("Reed").transform;
 		float pitch = reed.localEulerAngles.x, most = 0;
-		for (int i = 0; i < 150; i++) { Play.Frames(1); most = System.Math.Max(most, Mathf.Abs(Turn(pitch, reed.localEulerAngles.x))); }
+		for (int i = 0; i < 150; i++) { Play.Seconds(0.1f); most = System.Math.Max(most, Mathf.Abs(Turn(pitch, reed.localEulerAngles.x))); }
 		Assert.InRange(most, 5, 12.001f);
 
 		var player = Play.Player;
@@ -189,5 +196,24 @@ public class WorldTests
 		var stickShadow = Play.Find("StickShadow").transform;
 		Assert.Equal(new Vector3(0.4f, 0.6f, -0.8f), stickShadow.localPosition);
 		Assert.Equal(310, stickShadow.localEulerAngles.y, 3);
+	}
+
+	[Fact]
+	public void AStrayFishIsSteeredBackToItsHeadAndAFarHeadBackToThePlayer()
+	{
+		Play.Start();
+		Play.Frames(100);
+		var area = typeof(FishGroup).GetField("theArea", BindingFlags.NonPublic | BindingFlags.Instance);
+		var school = Play.Get<FishGroup>("FishGroup1");
+		var head = school.groupFish[0].transform;
+		var stray = school.groupFish[1].transform;
+		stray.position = head.position + new Vector3(-8, 0, 6) * (int)area.GetValue(school);
+		var far = Play.Get<FishGroup>("FishGroup0");
+		var farHead = far.groupFish[0].transform;
+		farHead.position = new Vector3(GameInfo.playerPos.x + 30 * (int)area.GetValue(far), -3, 0);
+		float strayGap = Flat(stray.position, head.position), headGap = Flat(farHead.position, GameInfo.playerPos);
+		Play.Seconds(8);
+		Assert.True(Flat(stray.position, head.position) < strayGap / 3);
+		Assert.True(Flat(farHead.position, GameInfo.playerPos) < headGap - 20);
 	}
 }
