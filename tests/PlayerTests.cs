@@ -160,7 +160,9 @@ public class PlayerTests
 		Play.ToControl();
 		var output = Play.Get<PlayerOutput>("Player");
 		var raft = Play.Find("Raft").transform;
+		var hand = Play.Find("Hand1");
 		Play.Frames(780, KeyCode.D);
+		Assert.InRange(hand.transform.localPosition.x, -0.6f, 0);
 		Assert.True(output.isOnRaft);
 		Assert.Same(raft, Play.Player.parent);
 		Assert.InRange(Play.Player.position.x, 7.2f, 7.4f);
@@ -174,6 +176,7 @@ public class PlayerTests
 		Play.Frames(120, KeyCode.D);
 		Assert.True(raft.position.x > x + 1);
 		Assert.True(Play.Find("Stick").transform.localScale.x < 1);
+		Assert.True(hand.renderer.sharedMaterials[0].color.a > 0.5f);
 		Play.Frames(1, KeyCode.D, KeyCode.W);
 		Play.Frames(60, KeyCode.D);
 		Assert.InRange(Yaw(raft), -60, -1);
@@ -192,7 +195,7 @@ public class PlayerTests
 		var output = Play.Get<PlayerOutput>("Player");
 		Play.Frames(600, KeyCode.D);
 		Assert.True(output.canControlRaft);
-		Play.Frames(30, KeyCode.W);
+		Play.Frames(300, KeyCode.W);
 		Play.Frames(1, KeyCode.Space);
 		Assert.False(output.isControllingRaft);
 		Play.Frames(300, KeyCode.S);
