@@ -32,6 +32,9 @@ public class PlayerTests
 		Assert.InRange(Yaw(Play.Player), -90, -70);
 		Play.Frames(240, KeyCode.UpArrow);
 		Assert.InRange(Yaw(Play.Player), -91, -89);
+		Assert.Equal(0, GameInfo.chaosLineValue);
+		Play.Frames(1);
+		Assert.InRange(GameInfo.chaosLineValue, 0.99f, 1);
 	}
 
 	[Fact]
