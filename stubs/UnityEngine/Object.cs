@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = source.CloneTree(map);
 			clone.name = source.name + "(Clone)";
@@ -68,7 +68,7 @@ namespace UnityEngine
 			foreach (var pair in map)
 				if (pair.Value is Component c) c.Remap(map);
 			clone.Activate();
-			return original is GameObject ? clone : map[original];
+			return clone;
 		}
 	}
 
@@ -78,10 +78,12 @@ namespace UnityEngine
 		internal bool activeSelf = true;
 		public Transform transform;
 
-		public GameObject(string name)
+		public GameObject(string name) : this(name, new Transform()) { }
+
+		GameObject(string name, Transform transform)
 		{
 			this.name = name;
-			transform = new Transform();
+			this.transform = transform;
 			Attach(transform);
 			Engine.objects.Add(this);
 		}
@@ -163,19 +165,17 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Dictionary<Object, Object> map)
 		{
-			var clone = new GameObject(name);
-			Engine.components.Remove(clone.transform);
-			clone.components.Clear();
+			var clone = new GameObject(name, (Transform)transform.Copy());
 			clone.activeSelf = activeSelf;
 			map[this] = clone;
+			map[transform] = clone.transform;
 			foreach (var c in components)
-			{
-				if (c.destroyed) continue;
-				var copy = c.Copy();
-				clone.Attach(copy);
-				if (copy is Transform t) clone.transform = t;
-				map[c] = copy;
-			}
+				if (!c.destroyed && c != transform)
+				{
+					var copy = c.Copy();
+					clone.Attach(copy);
+					map[c] = copy;
+				}
 			foreach (var child in transform.children.ToArray())
 				child.gameObject.CloneTree(map).transform.SetParentRaw(clone.transform);
 			return clone;
