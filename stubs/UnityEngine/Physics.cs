@@ -112,14 +112,16 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			var boxes = ActiveBoxes();
+			var mins = new Vector3[boxes.Count];
+			var maxs = new Vector3[boxes.Count];
+			for (int i = 0; i < boxes.Count; i++) boxes[i].Bounds(out mins[i], out maxs[i]);
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
 					BoxCollider a = boxes[i], b = boxes[j];
 					if (a.gameObject == b.gameObject || (a.rigidbody == null && b.rigidbody == null)) continue;
-					a.Bounds(out var aMin, out var aMax);
-					b.Bounds(out var bMin, out var bMax);
+					Vector3 aMin = mins[i], aMax = maxs[i], bMin = mins[j], bMax = maxs[j];
 					int axis = -1;
 					float least = float.MaxValue;
 					for (int k = 0; k < 3; k++)
