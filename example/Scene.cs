@@ -88,23 +88,25 @@ public static class Scene
 		Box(water, 1100, 0.1f, 200, -0.05f);
 		Paint(water);
 
-		// The player, origin at its feet, on the higher of the two start blocks.
-		var player = Make("Player", null, -1.5f, 1.3f, 0);
-		Box(player, 0.5f, 1.8f, 0.5f, 0.9f);
+		// The player, origin in the middle of its box, on the higher of the two start blocks. Its body sits
+		// in a z-up model child at its feet, turned to x 270 once the parts are in place.
+		var player = Make("Player", null, -1.5f, 2.2f, 0);
+		Box(player, 0.5f, 1.8f, 0.5f, 0);
 		Add<Rigidbody>(player);
 		Add<PlayerInput>(player);
 		var output = Add<PlayerOutput>(player);
 		Add<RigidbodySet>(player);
 		Add<PlayerRay>(player);
+		var model = Make("Model", player, 0, -0.9f, 0);
 		var jump = new Transform[4];
-		for (int i = 0; i < 4; i++) jump[i] = Make("Jump" + i, player, 0, 0, 0).transform;
-		var head = Make("Head", jump[0].gameObject, 0, 1.5f, 0);
+		for (int i = 0; i < 4; i++) jump[i] = Make("Jump" + i, model, 0, 0, 0).transform;
+		var head = Make("Head", jump[0].gameObject, 0, 0, 1.5f);
 		Paint(head, Materials("Head", 2));
 		Add<BodyColor>(head);
-		var trunk = Make("Trunk", jump[1].gameObject, 0, 0.9f, 0);
+		var trunk = Make("Trunk", jump[1].gameObject, 0, 0, 0.9f);
 		Paint(trunk, Materials("Trunk", 2));
 		Add<BodyColor>(trunk);
-		var legsRoot = Make("LegsRoot", jump[3].gameObject, 0, 0.3f, 0);
+		var legsRoot = Make("LegsRoot", jump[3].gameObject, 0, 0, 0.3f);
 		var legs = Make("Legs", legsRoot, 0, 0, 0);
 		Paint(legs, Materials("Legs", 2));
 		Add<LegController>(legs);
@@ -112,10 +114,11 @@ public static class Scene
 		arms.hands = new Transform[2];
 		for (int i = 0; i < 2; i++)
 		{
-			var hand = Make("Hand" + i, jump[2].gameObject, 0.3f - 0.6f * i, 1, 0.2f);
+			var hand = Make("Hand" + i, jump[2].gameObject, 0.3f - 0.6f * i, -0.2f, 1);
 			Paint(hand);
 			arms.hands[i] = hand.transform;
 		}
+		model.transform.localEulerAngles = new Vector3(270, 0, 0);
 		output.body = new[] { head.transform, trunk.transform, legs.transform };
 		output.bodyJump = jump;
 
@@ -250,12 +253,14 @@ public static class Scene
 		shadowPos.wings = swallows[0].transform.GetChild(0);
 		shadowPos.wingsShadow = wingsShadow.transform;
 
-		// The player's copy below the water, and a local copy of its head on that copy.
+		// The player's model copied below the water, and local copies of its Jump0 and head on that copy.
 		var playerShadow = Make("PlayerShadow", Make("WaterSpace", null, 0, 0, 0), 0, 0, 0);
 		var mirror = Add<TransformAs>(playerShadow);
-		mirror.targetT = player.transform;
+		mirror.targetT = model.transform;
 		mirror.isShadow = false;
-		var headShadow = Make("HeadShadow", playerShadow, 0, 0, 0);
+		var jumpShadow = Make("JumpShadow0", playerShadow, 0, 0, 0);
+		Add<TransformAs>(jumpShadow).targetT = jump[0];
+		var headShadow = Make("HeadShadow", jumpShadow, 0, 0, 0);
 		Paint(headShadow);
 		Add<TransformAs>(headShadow).targetT = head.transform;
 

@@ -27,13 +27,13 @@ public class PlayerInput : MonoBehaviour {
 			turnValue = (int)Input.GetAxisRaw("Vertical");
 			jumpValue = Input.GetButton("Jump");
 		}
-		// Probes start a unit up and ahead of the feet, so the ground they stand in is seen from above.
+		// Probes start ahead of the player's origin, which sits above the ground it stands on.
 		Vector3 ahead = transform.TransformDirection(Vector3.right);
 		if (!thePlayerOutput.isControllingRaft) {
 			//water's edge: both probes see only Water
 			rayDirection = thePlayerOutput.GetWalkDirection() ? 1 : -1;
-			hits1 = Physics.RaycastAll(transform.position + 0.75f * rayDirection * ahead + Vector3.up, -Vector3.up, 100);
-			hits2 = Physics.RaycastAll(transform.position + rayDirection * ahead + Vector3.up, -Vector3.up, 100);
+			hits1 = Physics.RaycastAll(transform.position + 0.75f * rayDirection * ahead, -Vector3.up, 100);
+			hits2 = Physics.RaycastAll(transform.position + rayDirection * ahead, -Vector3.up, 100);
 			isNearWater = hits1.Length == 1 && hits2.Length == 1 && hits1[0].transform.gameObject.name == "Water" && hits2[0].transform.gameObject.name == "Water";
 		}
 		else isNearWater = false;
@@ -43,8 +43,8 @@ public class PlayerInput : MonoBehaviour {
 			jumpValue = false;
 		}
 		//slope: a probe that finds no ground lengthens until it does
-		hitsA = Physics.RaycastAll(transform.position + 0.3f * rayDirection * ahead + Vector3.up, -Vector3.up, hitsValueA);
-		hitsB = Physics.RaycastAll(transform.position + 0.6f * rayDirection * ahead + Vector3.up, -Vector3.up, hitsValueB);
+		hitsA = Physics.RaycastAll(transform.position + 0.3f * rayDirection * ahead, -Vector3.up, hitsValueA);
+		hitsB = Physics.RaycastAll(transform.position + 0.6f * rayDirection * ahead, -Vector3.up, hitsValueB);
 		if (hitsA.Length == 0) hitsValueA *= 2;
 		if (hitsB.Length == 0) hitsValueB *= 2;
 		if (hitsA.Length > 0 && hitsB.Length > 0) {

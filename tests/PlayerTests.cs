@@ -79,22 +79,24 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void ThePlayerStopsAtTheWatersEdgeAndCannotJumpThereButWalksBack()
+	public void ThePlayerStopsAtTheWatersEdgeAndCannotJumpThereButWalksBackAndPlayerRayReportsOnlyTheRaftsFarEnd()
 	{
 		Play.Start();
+		float reportedAt = float.NaN;
+		Engine.log = message => { if (message == "在水边" && float.IsNaN(reportedAt)) reportedAt = Play.Player.position.x; };
 		Play.ToControl();
-		var log = new System.Collections.Generic.List<string>();
-		Engine.log = log.Add;
 		Play.Frames(240, KeyCode.A);
-		Engine.log = System.Console.WriteLine;
 		float x = Play.Player.position.x, y = Play.Player.position.y;
 		Assert.InRange(x, -3.3f, -3.2f);
-		Assert.Contains("在水边", log);
 		Play.Frames(30, KeyCode.A, KeyCode.Space);
 		Assert.Equal(x, Play.Player.position.x);
 		Assert.Equal(y, Play.Player.position.y);
 		Play.Frames(30, KeyCode.D);
 		Assert.True(Play.Player.position.x > x + 0.3f);
+		Play.Frames(900, KeyCode.D);
+		Engine.log = System.Console.WriteLine;
+		Assert.InRange(reportedAt, 7.3f, 7.4f);
+		Assert.Equal(reportedAt, Play.Player.position.x);
 	}
 
 	[Fact]

@@ -203,7 +203,7 @@ public class SceneTests
 		Assert.NotEqual(-1.5f, player.transform.position.x);
 		Play.Frames(1, KeyCode.R);
 		Assert.NotSame(player, Play.Find("Player"));
-		Near(new Vector3(-1.5f, 1.3f, 0), Play.Player.position);
+		Near(new Vector3(-1.5f, 2.2f, 0), Play.Player.position);
 		Assert.Equal(0, GameState.gameState);
 		Assert.Equal(chaos, GameInfo.chaosLineValue, 2);
 

@@ -176,22 +176,21 @@ public class WorldTests
 		for (int i = 0; i < 150; i++) { Play.Seconds(0.1f); most = System.Math.Max(most, Mathf.Abs(Turn(pitch, reed.localEulerAngles.x))); }
 		Assert.InRange(most, 5, 12.001f);
 
-		var player = Play.Player;
+		var model = Play.Find("Model").transform;
 		var head = Play.Find("Head").transform;
 		var stick = Play.Find("Stick").transform;
-		player.position = new Vector3(-1, 1.3f, 0.5f);
+		Play.Player.position = new Vector3(-1, 2.2f, 0.5f);
 		head.localScale = new Vector3(1, 0.8f, 1.1f);
 		stick.localPosition = new Vector3(0.4f, 0.6f, 0.8f);
 		stick.localEulerAngles = new Vector3(0, 50, 0);
 		Play.Frames(1);
 		var shadow = Play.Find("PlayerShadow").transform;
-		Assert.Equal(player.position.x, shadow.position.x, 4);
-		Assert.Equal(-player.position.y, shadow.position.y, 4);
-		Assert.Equal(player.position.z, shadow.position.z, 4);
-		Assert.Equal(-player.lossyScale.z, shadow.localScale.z, 4);
+		Assert.Equal(-model.position.y, shadow.position.y, 4);
+		Assert.Equal(-model.lossyScale.z, shadow.localScale.z, 4);
 		var headShadow = Play.Find("HeadShadow").transform;
-		Assert.Equal(head.localPosition, headShadow.localPosition);
-		Assert.Equal(head.localEulerAngles, headShadow.localEulerAngles);
+		Assert.Equal(head.position.x, headShadow.position.x, 4);
+		Assert.Equal(-head.position.y, headShadow.position.y, 4);
+		Assert.Equal(head.position.z, headShadow.position.z, 4);
 		Assert.Equal(head.localScale, headShadow.localScale);
 		var stickShadow = Play.Find("StickShadow").transform;
 		Assert.Equal(new Vector3(0.4f, 0.6f, -0.8f), stickShadow.localPosition);
