@@ -7,6 +7,7 @@ public class InitializationController : MonoBehaviour {
 	static public bool recentState;
 	
 	void Start () {
+		recentStep = 0;
 		recentState = true;
 	}
 	

@@ -191,7 +191,7 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void RReloadsTheSceneKeepingStaticsAndHoldingEscapeQuits()
+	public void RReloadsTheSceneTheFishGroupsSwitchOnAgainAndHoldingEscapeQuits()
 	{
 		Play.Start();
 		Play.ToControl();
@@ -206,6 +206,9 @@ public class SceneTests
 		Near(new Vector3(-1.5f, 2.2f, 0), Play.Player.position);
 		Assert.Equal(0, GameState.gameState);
 		Assert.Equal(chaos, GameInfo.chaosLineValue, 2);
+		Assert.Equal(0, Play.Count("Fish"));
+		Play.Seconds(5);
+		Assert.Equal(Play.Get<FishGroup>("FishGroup0").groupFish.Length + Play.Get<FishGroup>("FishGroup1").groupFish.Length, Play.Count("Fish"));
 
 		Play.Frames(1, KeyCode.Escape);
 		Play.Frames(1);
