@@ -12,8 +12,8 @@ public class PrintQuality : MonoBehaviour {
 	   // itself, leaving the highest level.
 	   if (lastLevel != QualitySettings.GetQualityLevel())
 	   {
-	       QualitySettings.IncreaseLevel(true);
 	       lastLevel = QualitySettings.GetQualityLevel();
+	       QualitySettings.IncreaseLevel(true);
 	   }
 	   else
 	       Destroy(this);

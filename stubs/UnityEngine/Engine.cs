@@ -33,8 +33,7 @@ namespace UnityEngine
 			fixedTime = 0;
 			quitRequested = false;
 			Input.NextFrame(new KeyCode[0]);
-			QualitySettings.nextLevel = 0;
-			QualitySettings.Apply();
+			QualitySettings.level = 0;
 			Load();
 		}
 
@@ -80,7 +79,6 @@ namespace UnityEngine
 			foreach (var obj in pendingDestroy.ToArray()) Object.DestroyImmediate(obj);
 			pendingDestroy.Clear();
 			components.RemoveAll(c => c.destroyed);
-			QualitySettings.Apply();
 			if (reloadRequested)
 			{
 				reloadRequested = false;

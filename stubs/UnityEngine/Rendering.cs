@@ -159,14 +159,11 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int level;
-		internal static int nextLevel;
+		internal static int level;
 
 		public static int GetQualityLevel() { return level; }
 
-		// Six levels, 0 to 5; a change takes effect at the end of the frame.
-		public static void IncreaseLevel(bool applyExpensiveChanges) { nextLevel = Mathf.Clamp(level + 1, 0, 5); }
-
-		internal static void Apply() { level = nextLevel; }
+		// Six levels, 0 to 5.
+		public static void IncreaseLevel(bool applyExpensiveChanges) { if (level < 5) level++; }
 	}
 }
