@@ -13,6 +13,7 @@ public class PosToPlayer : MonoBehaviour {
 	    if (Application.isPlaying)
         {
             transform.position = Vector3.zero;
+            enabled = false;
             Destroy(this);
         }
 	}

@@ -88,7 +88,7 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour mb)
 		{
-			return !mb.destroyed && !mb.doomed && !mb.gameObject.doomed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy;
+			return !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy;
 		}
 
 		// Components made during a pass wait for the next one.

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		string objectName;
 		internal bool destroyed;
-		internal bool doomed;
 
 		// A component's name is its object's.
 		public string name
@@ -41,12 +40,10 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		// Deferred to the end of the frame, as in the engine; what is doomed gets no more messages.
+		// Deferred to the end of the frame, as in the engine.
 		public static void Destroy(Object obj)
 		{
-			if (obj == null) return;
-			obj.doomed = true;
-			Engine.pendingDestroy.Add(obj);
+			if (obj != null) Engine.pendingDestroy.Add(obj);
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -209,7 +206,6 @@ namespace UnityEngine
 		{
 			var copy = (Component)MemberwiseClone();
 			copy.awoken = false;
-			copy.doomed = false;
 			return copy;
 		}
 
