@@ -80,7 +80,7 @@ public class PlayerOutput : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		faceDirection = (int)(transform.eulerAngles.y / 4f);
+		faceDirection = (int)(transform.eulerAngles.y / 90f);
 		theGravity = Physics.gravity.y;
 	}
 

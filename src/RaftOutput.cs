@@ -21,7 +21,7 @@ public class RaftOutput : MonoBehaviour {
 	public virtual void Awake () {
         // faceDirection counts quarter turns in 0..3, and FixedUpdate aims the raft at
         // faceDirection*90 degrees.
-        faceDirection = ((int)(transform.eulerAngles.y/4));
+        faceDirection = ((int)(transform.eulerAngles.y/90));
 	}
 
 	public virtual void  Update () {

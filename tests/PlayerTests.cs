@@ -193,6 +193,18 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void APlayerAndARaftPlacedAtAQuarterTurnKeepThatHeading()
+	{
+		Play.Start();
+		var quarter = Quaternion.Euler(0, 90, 0);
+		var player = (GameObject)Object.Instantiate(Play.Find("Player"), new Vector3(-1.5f, 2.2f, 30), quarter);
+		var raft = (GameObject)Object.Instantiate(Play.Find("Raft"), new Vector3(6.1f, 0, 60), quarter);
+		Play.Frames(120);
+		Assert.InRange(player.transform.eulerAngles.y, 89, 91);
+		Assert.InRange(raft.transform.eulerAngles.y, 89, 91);
+	}
+
+	[Fact]
 	public void ThePoleIsTakenInTheControlAreaFacingAlongTheRaftAndNotWithinItsLock()
 	{
 		Play.Start();
