@@ -15,7 +15,7 @@ public class RandomRot : MonoBehaviour {
 	    localRot.x = transform.localEulerAngles.x + 5 * (Random.value-0.5f);
 	    transform.localEulerAngles = localRot;
 	    localRot = transform.localEulerAngles;
-		localRot.x = Mathf.Clamp(transform.localEulerAngles.x,oRX-12,oRX+12);
+		localRot.x = oRX + Mathf.Clamp(Mathf.DeltaAngle(oRX,transform.localEulerAngles.x),-12,12);
 		transform.localEulerAngles = localRot;
 	}
 }

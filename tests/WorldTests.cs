@@ -172,9 +172,16 @@ public class WorldTests
 	{
 		Play.Start();
 		var reed = Play.Find("Reed").transform;
-		float pitch = reed.localEulerAngles.x, most = 0;
-		for (int i = 0; i < 150; i++) { Play.Seconds(0.1f); most = System.Math.Max(most, Mathf.Abs(Turn(pitch, reed.localEulerAngles.x))); }
+		float pitch = reed.localEulerAngles.x, last = pitch, most = 0, step = 0;
+		for (int i = 0; i < 150; i++)
+		{
+			Play.Seconds(0.1f);
+			most = System.Math.Max(most, Mathf.Abs(Turn(pitch, reed.localEulerAngles.x)));
+			step = System.Math.Max(step, Mathf.Abs(Turn(last, reed.localEulerAngles.x)));
+			last = reed.localEulerAngles.x;
+		}
 		Assert.InRange(most, 5, 12.001f);
+		Assert.InRange(step, 0, 2.501f);
 
 		var model = Play.Find("Model").transform;
 		var head = Play.Find("Head").transform;

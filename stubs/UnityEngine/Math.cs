@@ -159,12 +159,15 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
-		public static float LerpAngle(float a, float b, float t)
+		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
+
+		// The shortest turn from one angle to another, in (-180, 180].
+		public static float DeltaAngle(float current, float target)
 		{
-			float delta = Repeat(b - a, 360f);
+			float delta = Repeat(target - current, 360f);
 			if (delta > 180f)
 				delta -= 360f;
-			return a + delta * Clamp01(t);
+			return delta;
 		}
 
 		public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
