@@ -23,7 +23,7 @@ public class PetalFall : MonoBehaviour {
 		transform.position = position;
 		//time counting
 		//appear before 0.5f
-		if (fallTimer<0.5f) theColorChange.SetAlpha(theColorChange.GetAlpha()+Time.deltaTime);
+		if (fallTimer<0.5f) theColorChange.SetAlpha(theColorChange.GetAlpha()+2*Time.deltaTime);
 		//destroy after 2 sec
 		else if(fallTimer>2) Destroy(this.gameObject);
 		//disappear 1.5f-2f
