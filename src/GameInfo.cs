@@ -106,7 +106,7 @@ public class GameInfo : MonoBehaviour
 		
 		if (Time.deltaTime > 0.03f) thisRSpeed *= Mathf.Pow(0.03f / Time.deltaTime, 3); 
 		
-		else if (thisRSpeed < 0.5f && isRaining == true)                                          //adjust for weather
+		if (thisRSpeed < 0.5f && isRaining == true)                                          //adjust for weather
 			thisRSpeed = 0.5f;
 		
 		return thisRSpeed;
