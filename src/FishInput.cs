@@ -53,8 +53,8 @@ public class FishInput : MonoBehaviour
 		
 		//raycasting to outside	.. "vision" 
 		float affect;
-		// Sign of turnSpeed; a turnSpeed of exactly 0 gives NaN here.
-		affect = Mathf.Abs(turnSpeed) / turnSpeed;	// 1 or -1
+		// Sign of turnSpeed; a turnSpeed of exactly 0 counts as 1.
+		affect = turnSpeed < 0 ? -1 : 1;	// 1 or -1
 		
 		//detecting outside
 		hits1 = Physics.RaycastAll(transform.position + 10 * transform.TransformDirection(Vector3.right) - new Vector3(0, 2, 0), new Vector3(0, 1, 0), 1.8f - transform.position.y);          // right detect  1.8 = 0.9 * (1/0.5)
