@@ -34,18 +34,14 @@ public class CameraController : MonoBehaviour {
 		{
 			// For aspects under 2, letterboxes the viewport to a 7:3 frame; e.g. 1280x720 gives rH
 			// ≈ 0.119 and viewport height ≈ 0.762.
-			float rH = (camera.pixelRect.height - camera.pixelRect.width/7*3) * 1.0f / (2*camera.pixelRect.height);
-			
-			float tv;
-			tv = rH;
+			float rH = (camera.pixelRect.height - camera.pixelRect.width/7*3) / (2*camera.pixelRect.height);
 			
 			Rect r = camera.rect;
-			r.y = tv;
+			r.y = rH;
 			camera.rect = r;
 			
-			tv = 1 - 2 * camera.rect.y;
 			r = camera.rect;
-			r.height = tv;	
+			r.height = 1 - 2 * camera.rect.y;
 			camera.rect = r;
 		}
 	}
@@ -67,7 +63,7 @@ public class CameraController : MonoBehaviour {
 	
 		
 		//calc xOffset,.. value about position of character in the whole frame~
-		tXOffset = camera.aspect*2*0.25f * distance * Mathf.Tan(0.017453292f * camera.fieldOfView/2);//相机视野宽度的25%
+		tXOffset = camera.aspect*2*0.25f * distance * Mathf.Tan(Mathf.Deg2Rad * camera.fieldOfView/2);//相机视野宽度的25%
 			
 		if(((PlayerOutput)GameInfo.thePlayer.GetComponent(typeof(PlayerOutput))).GetWalkDirection())
 		{
