@@ -89,13 +89,13 @@ public class PlayerOutput : MonoBehaviour
 		else skyTimer += Time.deltaTime;
 		if (!isControllingRaft && isGrounded)
 		{
-			if (!(walkValue <= 0f)) walkDirection = true;
-			else if (!(walkValue >= 0f)) walkDirection = false;
+			if (walkValue > 0f) walkDirection = true;
+			else if (walkValue < 0f) walkDirection = false;
 			if (lastTurnValue != turnValue)
 			{
 				// A turn fires only on a change of turnValue and at most once every 0.5 s. Holding
 				// the input does not keep turning.
-				if (!(Time.time - lastTurnTimer <= 0.5f))
+				if (Time.time - lastTurnTimer > 0.5f)
 				{
 					if (turnValue == 1)
 					{
@@ -133,7 +133,7 @@ public class PlayerOutput : MonoBehaviour
 			lastTurnValue = turnValue;
 			// Jumps are at least 2 s apart, counted from the last jump or landing. The 5 set here
 			// is the upward speed that FixedUpdate integrates.
-			if (jumpValue && !(Time.time - lastJump <= 2f))
+			if (jumpValue && Time.time - lastJump > 2f)
 			{
 				isGrounded = false;
 				jumpSpeed = 5f;
@@ -146,7 +146,7 @@ public class PlayerOutput : MonoBehaviour
 		// gives 93%90=3, then |3-45|=42, then |42-45|=3. Below 10 means the body is lined up with
 		// an axis.
 		float angleOffset = Mathf.Abs(Mathf.Abs(transform.eulerAngles.y % 90f - 45f) - 45f);
-		if (!(angleOffset >= 10f))
+		if (angleOffset < 10f)
 		{
 			if (walkDirection)
 			{
@@ -321,7 +321,7 @@ public class PlayerOutput : MonoBehaviour
 			// when z lies in (90, 270], otherwise to 0.
 			rigidbody.isKinematic = true;
 			Vector3 angles = transform.localEulerAngles;
-			if (!(angles.z <= 90f) && !(angles.z > 270f))
+			if (angles.z > 90f && angles.z <= 270f)
 			{
 				angles.z = Mathf.LerpAngle(angles.z, 180f, Time.fixedDeltaTime * 3f);
 			}
@@ -360,10 +360,10 @@ public class PlayerOutput : MonoBehaviour
 		else if (jumpAnimeState == 1)
 		{
 			k += 0.1f;
-			if (!(k <= 1f)) jumpAnimeState = 0;
+			if (k > 1f) jumpAnimeState = 0;
 			// Triangle curve: k=0.3 gives amount 0.3, and k=0.7 gives 0.3 again. The peak is 0.5,
 			// which gives a 25 degree tilt and a z scale of 0.75.
-			if (!(k <= 0.5f)) amount = 1f - k;
+			if (k > 0.5f) amount = 1f - k;
 			else amount = k;
 			for (int index = 0; index < 3; index++)
 			{
@@ -381,9 +381,9 @@ public class PlayerOutput : MonoBehaviour
 		else if (jumpAnimeState == 2)
 		{
 			k += 0.05f;
-			if (!(k <= 0.5f)) jumpAnimeState = 0;
+			if (k > 0.5f) jumpAnimeState = 0;
 			// A shorter, smaller squash for landing. The peak is 0.25, reached at k=0.25.
-			if (!(k <= 0.25f)) amount = 0.5f - k;
+			if (k > 0.25f) amount = 0.5f - k;
 			else amount = k;
 			for (int index = 0; index < 3; index++)
 			{
@@ -401,8 +401,8 @@ public class PlayerOutput : MonoBehaviour
 		else if (jumpAnimeState == 3)
 		{
 			k += 0.02f;
-			if (!(k <= 1f)) jumpAnimeState = 0;
-			if (!(k <= 0.5f)) amount = 1f - k;
+			if (k > 1f) jumpAnimeState = 0;
+			if (k > 0.5f) amount = 1f - k;
 			else amount = k;
 			Vector3 firstPosition = bodyJump[0].localPosition;
 			firstPosition.z = -3.5f * amount;
@@ -433,9 +433,9 @@ public class PlayerOutput : MonoBehaviour
 	/// </summary>
 	public virtual float RotLerp(float from, float to, float t)
 	{
-		if (to == 90f && !(from <= 270f)) from -= 360f;
-		else if (to == 270f && !(from >= 90f)) from += 360f;
-		else if (to == 0f && !(from <= 180f)) to += 360f;
+		if (to == 90f && from > 270f) from -= 360f;
+		else if (to == 270f && from < 90f) from += 360f;
+		else if (to == 0f && from > 180f) to += 360f;
 		return Mathf.Lerp(from, to, t);
 	}
 
@@ -452,9 +452,9 @@ public class PlayerOutput : MonoBehaviour
 			{
 				// Steering is ignored once the same push has lasted 5 s, and for 1.5 s after
 				// control is taken or dropped. Releasing the input resets raftTimer.
-				if (!(raftTimer >= 5f))
+				if (raftTimer < 5f)
 				{
-					if (!(controlTimer <= 1.5f))
+					if (controlTimer > 1.5f)
 					{
 						theStick.SetState(2);
 						((ArmController)bodyJump[2].GetComponent(typeof(ArmController))).downOrUp = false;
@@ -477,7 +477,7 @@ public class PlayerOutput : MonoBehaviour
 			}
 			else
 			{
-				if (!(controlTimer <= 1.5f))
+				if (controlTimer > 1.5f)
 				{
 					theStick.SetState(3);
 					((ArmController)bodyJump[2].GetComponent(typeof(ArmController))).downOrUp = false;
@@ -510,7 +510,7 @@ public class PlayerOutput : MonoBehaviour
 		{
 			// Jump input is edge-triggered through lastJumpValue, so holding the button acts once.
 			// This method must keep setting lastJumpValue last.
-			if (theValue && !lastJumpValue && !(controlTimer <= 1.5f))
+			if (theValue && !lastJumpValue && controlTimer > 1.5f)
 			{
 				LoseRaftControl();
 				controlTimer = 0f;
@@ -526,9 +526,9 @@ public class PlayerOutput : MonoBehaviour
 				// Taking control needs the player's axis to be parallel to the raft's (same parity
 				// of faceDirection) and the yaw to be within 1 degree of that axis. It is also
 				// blocked for 1.5 s after the last change.
-				if (faceDirection % 2 == raftCon.faceDirection % 2 && !(controlTimer <= 1.5f))
+				if (faceDirection % 2 == raftCon.faceDirection % 2 && controlTimer > 1.5f)
 				{
-					if (!(Mathf.Abs(Mathf.Abs(transform.eulerAngles.y % 90f - 45f) - 45f) >= 1f))
+					if (Mathf.Abs(Mathf.Abs(transform.eulerAngles.y % 90f - 45f) - 45f) < 1f)
 					{
 						ControlRaft();
 						controlTimer = 0f;
@@ -559,7 +559,7 @@ public class PlayerOutput : MonoBehaviour
 		if (isGrounded)
 		{
 			jumpSpeed = 0f;
-			if (!(skyTimer <= 0.5f))
+			if (skyTimer > 0.5f)
 			{
 				jumpAnimeState = 2;
 				k = 0f;

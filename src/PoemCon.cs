@@ -44,10 +44,10 @@ public class PoemCon : MonoBehaviour
 		if (GameState.gameState != 0)
 		{
 			timer += Time.deltaTime;
-			if (!(timer >= 25f) && !(timer <= 5f))
+			if (timer < 25f && timer > 5f)
 			{
 				Color color = poem.color;
-				if (!(poem.color.a >= 0.5f))
+				if (poem.color.a < 0.5f)
 				{
 					color.a = poem.color.a + 0.15f * Time.deltaTime;
 				}
@@ -57,10 +57,10 @@ public class PoemCon : MonoBehaviour
 				}
 				poem.color = color;
 			}
-			else if (!(timer >= 35f))
+			else if (timer < 35f)
 			{
 				Color color = poem.color;
-				if (!(poem.color.a <= 0f))
+				if (poem.color.a > 0f)
 				{
 					color.a = poem.color.a - 0.25f * Time.deltaTime;
 				}
@@ -70,7 +70,7 @@ public class PoemCon : MonoBehaviour
 				}
 				poem.color = color;
 			}
-			else if (!(timer <= 40f))
+			else if (timer > 40f)
 			{
 				timer = 0f;
 				// Adding 1..3 modulo 4 always picks a different poem from the current one.
