@@ -13,8 +13,7 @@ public class LandSet : MonoBehaviour {
 		int i = 0;
 		BoxCollider myCollider = (BoxCollider)GetComponent(typeof(BoxCollider));
 		size = myCollider.size;
-		float y = 0.5f*size.y;
-		myCollider.center = new Vector3(myCollider.center.x, y, myCollider.center.z);
+		myCollider.center = new Vector3(myCollider.center.x, 0.5f*size.y, myCollider.center.z);
 		
 		part[0].localPosition = new Vector3(0, size.y, -0.5f*size.z);
 		part[1].localPosition = new Vector3(0, size.y, 0.5f*size.z);
@@ -33,67 +32,56 @@ public class LandSet : MonoBehaviour {
 		part[11].localPosition = new Vector3( 0.5f*size.x + 0.02f, 0, 0);
 		part[12].localPosition = new Vector3( 0, 0.5f*size.y, 0);
 		
-		float x = size.x;
-		Vector3 temp = part[0].localScale;
-		temp.x = x;
-		part[0].localScale = temp;
+		Vector3 scale0 = part[0].localScale;
+		scale0.x = size.x;
+		part[0].localScale = scale0;
 		
-		float x1 = size.x;
-		Vector3 temp1 = part[1].localScale;
-		temp1.x = x1;
-		part[1].localScale = temp1;	
+		Vector3 scale1 = part[1].localScale;
+		scale1.x = size.x;
+		part[1].localScale = scale1;
 		
-		float x2 = size.z;
-		Vector3 temp2 = part[2].localScale;
-		temp2.x = x2;
-		part[2].localScale = temp2;	
+		Vector3 scale2 = part[2].localScale;
+		scale2.x = size.z;
+		part[2].localScale = scale2;
 		
-		float x3 = size.z;
-		Vector3 temp3 = part[3].localScale;
-		temp3.x = x3;
-		part[3].localScale = temp3;	
+		Vector3 scale3 = part[3].localScale;
+		scale3.x = size.z;
+		part[3].localScale = scale3;
 		
 		for(i = 4; i < 8; i++)
 		{
-			float x4 = size.y;
-			Vector3 temp4 = part[i].localScale;
-			temp4.x = x4;
-			part[i].localScale = temp4;		
+			Vector3 scale = part[i].localScale;
+			scale.x = size.y;
+			part[i].localScale = scale;
 		}
 		
-		float x5 = size.x;
-		Vector3 temp5 = part[8].localScale;
-		temp5.x = x5;
-		part[8].localScale = temp5;
+		Vector3 scale8 = part[8].localScale;
+		scale8.x = size.x;
+		part[8].localScale = scale8;
 		
-		float x6 = size.x;
-		Vector3 temp6 = part[9].localScale;
-		temp6.x = x6;
-		part[9].localScale = temp6;
+		Vector3 scale9 = part[9].localScale;
+		scale9.x = size.x;
+		part[9].localScale = scale9;
 		
-		float x7 = size.z;
-		Vector3 temp7 = part[10].localScale;
-		temp7.x = x7;
-		part[10].localScale = temp7;
+		Vector3 scale10 = part[10].localScale;
+		scale10.x = size.z;
+		part[10].localScale = scale10;
 		
-		float x8 = size.z;
-		Vector3 temp8 = part[11].localScale;
-		temp8.x = x8;
-		part[11].localScale = temp8;	
+		Vector3 scale11 = part[11].localScale;
+		scale11.x = size.z;
+		part[11].localScale = scale11;
 		
 		// Lengthens each edge by 0.02 to close the corner gaps, then scales y so the world
 		// thickness comes out as 0.1 whatever the parent scale: local 1 with lossy 2 becomes 0.05.
 		for(i = 0; i < 12; i++)
 		{
-			float x9 = part[i].localScale.x + 0.02f;
-			Vector3 temp9 = part[i].localScale;
-			temp9.x = x9;
-			part[i].localScale = temp9;
+			Vector3 scale = part[i].localScale;
+			scale.x += 0.02f;
+			part[i].localScale = scale;
 			
-			float y2 = part[i].localScale.y*(0.1f/part[i].lossyScale.y);
-			Vector3 temp11 = part[i].localScale;
-			temp11.y = y2;
-			part[i].localScale = temp11;
+			scale = part[i].localScale;
+			scale.y *= 0.1f/part[i].lossyScale.y;
+			part[i].localScale = scale;
 		}
 		part[12].localScale = size;
 	}
