@@ -31,17 +31,15 @@ public class HouseSet : MonoBehaviour {
 		}		
 		size = myCollider.size;
 		// Centring the collider at half height puts its base at local y = 0.
-		float y = 0.5f*size.y;
-		myCollider.center = new Vector3(myCollider.center.x, y, myCollider.center.z);
+		myCollider.center = new Vector3(myCollider.center.x, 0.5f*size.y, myCollider.center.z);
 		int i = 0;
 		
 		
 		//处理最下面的部分
 		part[20].localScale = (size - 0.25f*Vector3.one);
-		float y1 = 0.5f*size.y;
-		Vector3 temp = part[20].localPosition;
-		temp.y = y1;
-		part[20].localPosition = temp;		
+		Vector3 pos20 = part[20].localPosition;
+		pos20.y = 0.5f*size.y;
+		part[20].localPosition = pos20;
 		
 		//处理角上的球
 		part[3].localPosition = new Vector3(0.5f*(size.x + 0.5f), 0.5f*size.y, (size.z + 0.5f)*0.5f);
@@ -52,10 +50,9 @@ public class HouseSet : MonoBehaviour {
 		part[6].localPosition = new Vector3(-0.5f*(size.x + 0.5f), 0.5f*size.y, (size.z + 0.5f)*0.5f);
 		for(i = 3; i <= 6; i++)
 		{
-			float x = size.y;
-			Vector3 temp1 = part[i].localScale;
-			temp1.x = x;
-			part[i].localScale = temp1;	
+			Vector3 scale = part[i].localScale;
+			scale.x = size.y;
+			part[i].localScale = scale;
 		}
 		
 		//处理顶上的几块板
@@ -71,140 +68,117 @@ public class HouseSet : MonoBehaviour {
 		// Turns parts 7 to 10 to 90, 180, 270 and 360 degrees about y.
 		for(i = 0; i <= 3; i++)
 		{
-			int x = (i+1)*90;
-			Vector3 temp1 = part[i+7].localEulerAngles;
-			temp1.y = x;
-			part[i+7].localEulerAngles = temp1;	
+			Vector3 angles = part[i+7].localEulerAngles;
+			angles.y = (i+1)*90;
+			part[i+7].localEulerAngles = angles;
 		}
 		
 		
-		float x1 = size.z;
-		Vector3 temp2 = part[7].localScale;
-		temp2.x = x1;
-		part[7].localScale = temp2;
+		Vector3 scale7 = part[7].localScale;
+		scale7.x = size.z;
+		part[7].localScale = scale7;
 
-		float x2 = size.x;
-		Vector3 temp3 = part[8].localScale;
-		temp3.x = x2;
-		part[8].localScale = temp3;
+		Vector3 scale8 = part[8].localScale;
+		scale8.x = size.x;
+		part[8].localScale = scale8;
 		
-		float x3 = size.z;
-		Vector3 temp4 = part[9].localScale;
-		temp4.x = x3;
-		part[9].localScale = temp4;
+		Vector3 scale9 = part[9].localScale;
+		scale9.x = size.z;
+		part[9].localScale = scale9;
 		
-		float x4 = size.x;
-		Vector3 temp5 = part[10].localScale;
-		temp5.x = x4;
-		part[10].localScale = temp5;
+		Vector3 scale10 = part[10].localScale;
+		scale10.x = size.x;
+		part[10].localScale = scale10;
 		
-		float x5 = size.z;
-		Vector3 temp6 = part[14].localScale;
-		temp6.x = x5;
-		part[14].localScale = temp6;
+		Vector3 scale14 = part[14].localScale;
+		scale14.x = size.z;
+		part[14].localScale = scale14;
 		
-		float x6 = size.x;
-		Vector3 temp7 = part[15].localScale;
-		temp7.x = x6;
-		part[15].localScale = temp7;
+		Vector3 scale15 = part[15].localScale;
+		scale15.x = size.x;
+		part[15].localScale = scale15;
 		
-		float x7 = size.z;
-		Vector3 temp8 = part[16].localScale;
-		temp8.x = x7;
-		part[16].localScale = temp8;
+		Vector3 scale16 = part[16].localScale;
+		scale16.x = size.z;
+		part[16].localScale = scale16;
 		
-		float x8 = size.x;
-		Vector3 temp9 = part[17].localScale;
-		temp9.x = x8;
-		part[17].localScale = temp9;
+		Vector3 scale17 = part[17].localScale;
+		scale17.x = size.x;
+		part[17].localScale = scale17;
 		
 		//处理窗户的位置
-		float x9 = 0.55f*size.x;
-		Vector3 temp11 = part[11].localPosition;
-		temp11.x = x9;
-		part[11].localPosition = temp11;
+		Vector3 pos11 = part[11].localPosition;
+		pos11.x = 0.55f*size.x;
+		part[11].localPosition = pos11;
 		
-		float x10 = -0.55f*size.x;
-		Vector3 temp12 = part[12].localPosition;
-		temp12.x = x10;
-		part[12].localPosition = temp12;
+		Vector3 pos12 = part[12].localPosition;
+		pos12.x = -0.55f*size.x;
+		part[12].localPosition = pos12;
 		
-		float x11 = -0.55f*size.x;
-		Vector3 temp13 = part[13].localPosition;
-		temp13.x = x11;
-		part[13].localPosition = temp13;
+		Vector3 pos13 = part[13].localPosition;
+		pos13.x = -0.55f*size.x;
+		part[13].localPosition = pos13;
 		
-		float x12 = 0.55f*size.x;
-		Vector3 temp14 = part[18].localPosition;
-		temp14.x = x12;
-		part[18].localPosition = temp14;
+		Vector3 pos18 = part[18].localPosition;
+		pos18.x = 0.55f*size.x;
+		part[18].localPosition = pos18;
 		
-		float x13 = 0.55f*size.z;
-		Vector3 temp15 = part[19].localPosition;
-		temp15.z = x13;
-		part[19].localPosition = temp15;
+		Vector3 pos19 = part[19].localPosition;
+		pos19.z = 0.55f*size.z;
+		part[19].localPosition = pos19;
 		
 		int symLeft, symRight;
 		// Gives -1 or +1, so paired windows are placed on opposite sides of the centre line.
 		symLeft = (Random.Range(0, 2)*2 - 1);
-		float z0 = symLeft*Random.Range(0.1f, 0.3f)*size.z;
-		Vector3 temp20 = part[11].localPosition;
-		temp20.z = z0;
-		part[11].localPosition = temp20;
+		pos11 = part[11].localPosition;
+		pos11.z = symLeft*Random.Range(0.1f, 0.3f)*size.z;
+		part[11].localPosition = pos11;
 		
-		float z1 = -symLeft*Random.Range(0.1f, 0.3f)*size.z;
-		Vector3 temp21 = part[18].localPosition;
-		temp21.z = z1;
-		part[18].localPosition = temp21;
+		pos18 = part[18].localPosition;
+		pos18.z = -symLeft*Random.Range(0.1f, 0.3f)*size.z;
+		part[18].localPosition = pos18;
 		
 		symRight = (Random.Range(0, 2)*2 - 1);
-		float z2 = symRight*Random.Range(0.10f, 0.25f)*size.z;
-		Vector3 temp22 = part[12].localPosition;
-		temp22.z = z2;
-		part[12].localPosition = temp22;
+		pos12 = part[12].localPosition;
+		pos12.z = symRight*Random.Range(0.10f, 0.25f)*size.z;
+		part[12].localPosition = pos12;
 		
-		float z3 = -symRight*Random.Range(0.15f, 0.35f)*size.z;
-		Vector3 temp23 = part[13].localPosition;
-		temp23.z = z3;
-		part[13].localPosition = temp23;
+		pos13 = part[13].localPosition;
+		pos13.z = -symRight*Random.Range(0.15f, 0.35f)*size.z;
+		part[13].localPosition = pos13;
 		
 		
 		// Part 19 is shifted along x only when the block is wider than deep; otherwise it stays
 		// centred.
 		if(size.x > size.z)
 		{
-			float z4 = Random.Range(-0.25f, 0.25f)*size.x;
-			Vector3 temp24 = part[19].localPosition;
-			temp24.x = z4;
-			part[19].localPosition = temp24;
+			pos19 = part[19].localPosition;
+			pos19.x = Random.Range(-0.25f, 0.25f)*size.x;
+			part[19].localPosition = pos19;
 		}
 		else
 		{
-			int z5 = 0;
-			Vector3 temp24 = part[19].localPosition;
-			temp24.x = z5;
-			part[19].localPosition = temp24;
+			pos19 = part[19].localPosition;
+			pos19.x = 0;
+			part[19].localPosition = pos19;
 		}
 		
-		float x16 = 0.6f*size.y;
-		Vector3 temp30 = part[18].localPosition;
-		temp30.y = x16;
-		part[18].localPosition = temp30;
+		pos18 = part[18].localPosition;
+		pos18.y = 0.6f*size.y;
+		part[18].localPosition = pos18;
 		
 		// Only blocks taller than 15 get a random window height; at exactly 15 it stays at 0.6.
 		if(size.y <= 15)
 		{
-			float x17 = 0.6f*size.y;
-			Vector3 temp31 = part[19].localPosition;
-			temp31.y = x17;
-			part[19].localPosition = temp31;
+			pos19 = part[19].localPosition;
+			pos19.y = 0.6f*size.y;
+			part[19].localPosition = pos19;
 		}
 		else
 		{
-			float x18 = Random.Range(0.6f, 0.75f)*size.y;
-			Vector3 temp31 = part[19].localPosition;
-			temp31.y = x18;
-			part[19].localPosition = temp31;
+			pos19 = part[19].localPosition;
+			pos19.y = Random.Range(0.6f, 0.75f)*size.y;
+			part[19].localPosition = pos19;
 		}
 		
 		// Each axis flips independently, giving one of four mirrored variants.
