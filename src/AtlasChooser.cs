@@ -73,12 +73,10 @@ public class AtlasChooser : MonoBehaviour {
 		{
 			 if(transform.position.y > 0.5f)
 			 {
-				  GameObject go;
-				  go = (GameObject)Instantiate(this.gameObject, new Vector3(transform.position.x, -transform.position.y, transform.position.z), transform.rotation);
+				  GameObject go = (GameObject)Instantiate(this.gameObject, new Vector3(transform.position.x, -transform.position.y, transform.position.z), transform.rotation);
 				  go.transform.parent = this.gameObject.transform;
-				  int y = -1;
 				  Vector3 goScale = go.transform.localScale;
-				  goScale.y = y;
+				  goScale.y = -1;
 				  go.transform.localScale = goScale;
 				  go.name = "EdgeShadow";
 			 }	

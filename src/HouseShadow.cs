@@ -10,15 +10,13 @@ public class HouseShadow : MonoBehaviour {
 		if(!isShadow)
 		{
 			isShadow = true;
-			GameObject shadow = null;
 			// The clone is mirrored through y = 0 and parented, with local y scale -1 flipping it
 			// below ground.
-			shadow = (GameObject)Instantiate(gameObject, new Vector3(transform.position.x, -transform.position.y, transform.position.z), transform.rotation);
+			GameObject shadow = (GameObject)Instantiate(gameObject, new Vector3(transform.position.x, -transform.position.y, transform.position.z), transform.rotation);
 			shadow.transform.parent = gameObject.transform;
-			float y = -1;
-			Vector3 temp = shadow.transform.localScale;
-			temp.y = y;
-			shadow.transform.localScale = temp;
+			Vector3 scale = shadow.transform.localScale;
+			scale.y = -1;
+			shadow.transform.localScale = scale;
 			shadow.name = "HouseShadow";
 		}
 		Destroy(this);

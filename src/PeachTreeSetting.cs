@@ -45,10 +45,8 @@ public class PeachTreeSetting : MonoBehaviour {
 			scale.x = 2*Random.Range(0,2)-1;
 		}
 		transform.localScale = scale;
-		Transform peachParent = null;
-		Transform shadow = null;
-		peachParent = transform.GetChild(0);
-		shadow = peachParent.GetChild(0);
+		Transform peachParent = transform.GetChild(0);
+		Transform shadow = peachParent.GetChild(0);
 		
 		//choose peachtree by WhichTree, and decide tree color.
 		var x = 0;
@@ -56,8 +54,7 @@ public class PeachTreeSetting : MonoBehaviour {
 		// entries.
 		if (whichTree >0 && whichTree<17) x = whichTree-1;
 		else x = Random.Range(0,16);
-		var b = 0.0f;
-		b = Random.Range(0.0f, 0.1f);
+		var b = Random.Range(0.0f, 0.1f);
 		// Red stays full, green drops by b and blue by up to b, e.g. b=0.08 gives (1, 0.92, 0.92
 		// to 1).
 		var theColor = new Color(1,1-b,1-Random.Range(0.0f,b));
@@ -71,9 +68,8 @@ public class PeachTreeSetting : MonoBehaviour {
 		shadow.renderer.material=peachtreeshadow[x];
 		shadow.GetComponent<ColorChange>().SetColor(theColor);
 		//make shadow varying according to height
-		var z = 1+transform.position.y/10;
 		Vector3 shadowPosition = shadow.localPosition;
-		shadowPosition.z = z;
+		shadowPosition.z = 1+transform.position.y/10;
 		shadow.localPosition = shadowPosition;
 		// The shadow is only switched on here, never off, so its prefab state applies when
 		// ifShadow is false.
