@@ -11,17 +11,15 @@ public class LookAtCamera : MonoBehaviour {
 			if(((TreeQuality)GetComponent(typeof(TreeQuality))).IfVisible())
 			{
 				// Copies only the y angle from GameInfo, leaving x and z tilt unchanged.
-				float initAng = GameInfo.SameAsPlayerValue;
 				Vector3 theVal = transform.eulerAngles;
-				theVal.y = initAng;
+				theVal.y = GameInfo.SameAsPlayerValue;
 				transform.eulerAngles = theVal;
 			}
 		}
 		else
 		{
-			float initAng = GameInfo.SameAsPlayerValue;
 			Vector3 theVal = transform.eulerAngles;
-			theVal.y = initAng;
+			theVal.y = GameInfo.SameAsPlayerValue;
 			transform.eulerAngles = theVal;
 		}
 	}

@@ -115,9 +115,8 @@ public class RaftOutput : MonoBehaviour {
 		}
 		// Eases the yaw about half a per-second fraction toward the target; RotLerp handles the
 		// 0/360 wrap.
-		var goToNum =RotLerp(transform.eulerAngles.y,faceDirection*90,0.5f*Time.fixedDeltaTime);
 		Vector3 curRot = transform.eulerAngles;
-		curRot.y = goToNum;
+		curRot.y = RotLerp(transform.eulerAngles.y,faceDirection*90,0.5f*Time.fixedDeltaTime);
 		transform.eulerAngles = curRot;
 		//Player'move
 		if (relaDir==true)

@@ -66,9 +66,8 @@ public class RainFall : MonoBehaviour {
     		Vector3 waterRot = transform.eulerAngles;
     		waterRot.x = 0;
     		transform.eulerAngles = waterRot;
-    		var randomAngle = Random.Range(0,360);
     		waterRot = transform.eulerAngles;
-    		waterRot.y = randomAngle;
+    		waterRot.y = Random.Range(0,360);
     		transform.eulerAngles = waterRot;
     		transform.localScale = 0.2f * Vector3.one;
     		

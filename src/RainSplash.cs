@@ -20,9 +20,8 @@ public class RainSplash : MonoBehaviour {
 		splashPos.y = 0.1f * Random.value;
 		transform.position = splashPos;
 
-		var randomAngle = Random.Range(0,360);
 		Vector3 splashRot = transform.eulerAngles;
-		splashRot.y = randomAngle;
+		splashRot.y = Random.Range(0,360);
 		transform.eulerAngles = splashRot;
 		// Starts at 0.2 and grows one unit per second in Update.
 		transform.localScale = 0.2f * Vector3.one;

@@ -93,9 +93,8 @@ public void SetHighQuality(){
 		// Petals start in a 15 by 3 local patch just above the tree's origin, behind it on the
 		// local z axis.
 		thisPetal.transform.localPosition =new Vector3(Random.Range(-7.5f,7.5f),0.01f,Random.Range(-6f,-3f));
-		int ran=Random.Range(0,360);
 		Vector3 angles=thisPetal.transform.localEulerAngles;
-		angles.y=ran;
+		angles.y=Random.Range(0,360);
 		thisPetal.transform.localEulerAngles=angles;
 		thisPetal.GetComponent<ColorChange>().SetColor(theColor);
 		}
