@@ -217,7 +217,7 @@ public class PlayerOutput : MonoBehaviour
 				body[2].localPosition = legPosition;
 			}
 			changeValue = 1f;
-			((LegController)body[2].GetComponent(typeof(LegController))).aValue = ((LegController)body[2].GetComponent(typeof(LegController))).aValue + 2f * Time.deltaTime * changeValue * (UnityEngine.Random.value - 0.5f);
+			((LegController)body[2].GetComponent(typeof(LegController))).aValue += 2f * Time.deltaTime * changeValue * (UnityEngine.Random.value - 0.5f);
 			((LegController)body[2].GetComponent(typeof(LegController))).aValue = Mathf.Clamp01(((LegController)body[2].GetComponent(typeof(LegController))).aValue);
 			moveTimer = 0f;
 		}
@@ -252,7 +252,7 @@ public class PlayerOutput : MonoBehaviour
 		}
 		for (i = 0f; i < 2f; i += 1f)
 		{
-			((BodyColor)body[(int)i].GetComponent(typeof(BodyColor))).aValue = ((BodyColor)body[(int)i].GetComponent(typeof(BodyColor))).aValue + 2f * Time.deltaTime * changeValue * (UnityEngine.Random.value - 0.5f);
+			((BodyColor)body[(int)i].GetComponent(typeof(BodyColor))).aValue += 2f * Time.deltaTime * changeValue * (UnityEngine.Random.value - 0.5f);
 			((BodyColor)body[(int)i].GetComponent(typeof(BodyColor))).aValue = Mathf.Clamp01(((BodyColor)body[(int)i].GetComponent(typeof(BodyColor))).aValue);
 		}
 		// yRot changes sign when the walk direction flips, so the sway targets below mirror
