@@ -122,7 +122,7 @@ public class FishGroup : MonoBehaviour
 	
 	public virtual void GroupJudge ()
 	{
-		float theSpeed;
+		float theDistance;
 		float theAngle;
 		float theDiffX;
 		float theDiffZ;
@@ -130,10 +130,10 @@ public class FishGroup : MonoBehaviour
 		// k == 0 means the head fish, which is steered against the player, not against itself.
 		if (k == 0)                     
 		{
-			theSpeed = Vector2.Distance(new Vector2(groupFish[0].transform.position.x, groupFish[0].transform.position.z), new Vector2(GameInfo.playerPos.x, GameInfo.playerPos.z));
+			theDistance = Vector2.Distance(new Vector2(groupFish[0].transform.position.x, groupFish[0].transform.position.z), new Vector2(GameInfo.playerPos.x, GameInfo.playerPos.z));
 			// The head may roam 25 times theArea from the player, e.g. 100 units for kind 1,
 			// before being turned back.
-			if(theSpeed > 25 * theArea)      //more far more distance -> enclose again !
+			if(theDistance > 25 * theArea)      //more far more distance -> enclose again !
 			{
 				theDiffX = GameInfo.playerPos.x - (groupFish[0]).transform.position.x;
 				theDiffZ = GameInfo.playerPos.z - (groupFish[0]).transform.position.z;
@@ -149,7 +149,7 @@ public class FishGroup : MonoBehaviour
 					theAngle += 360;
 					        
 				(groupFish[0].GetComponent(typeof(FishInput)) as FishInput).GetBack(theAngle);
-				(groupFish[0].GetComponent(typeof(FishInput)) as FishInput).SpeedUp(theSpeed);
+				(groupFish[0].GetComponent(typeof(FishInput)) as FishInput).SpeedUp(theDistance);
 			}
 			
 			else
@@ -161,8 +161,8 @@ public class FishGroup : MonoBehaviour
 		
 		else
 		{
-			theSpeed = Vector2.Distance(new Vector2(groupFish[0].transform.position.x, groupFish[0].transform.position.z), new Vector2(groupFish[k].transform.position.x, groupFish[k].transform.position.z));
-			if (theSpeed > theArea)
+			theDistance = Vector2.Distance(new Vector2(groupFish[0].transform.position.x, groupFish[0].transform.position.z), new Vector2(groupFish[k].transform.position.x, groupFish[k].transform.position.z));
+			if (theDistance > theArea)
 			{
 				theDiffX = groupFish[0].transform.position.x - (groupFish[k]).transform.position.x;
 				theDiffZ = groupFish[0].transform.position.z - (groupFish[k]).transform.position.z;
@@ -176,7 +176,7 @@ public class FishGroup : MonoBehaviour
 					theAngle += 360;
 					        
 				(groupFish[k].GetComponent(typeof(FishInput)) as FishInput).GetBack(theAngle);
-				(groupFish[k].GetComponent(typeof(FishInput)) as FishInput).SpeedUp(theSpeed);
+				(groupFish[k].GetComponent(typeof(FishInput)) as FishInput).SpeedUp(theDistance);
 			}
 			
 			else
