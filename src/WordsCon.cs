@@ -32,10 +32,10 @@ if(color.a>0)
 guiTexture.color=color;
 
 // Alpha is saved because the color is replaced by the inverse of the ambient light, then restored.
-float ambient=guiTexture.color.a;
+float alpha=guiTexture.color.a;
 guiTexture.color=Color.white-AmbientLight.ambientLight;
 Color tinted=guiTexture.color;
-tinted.a=ambient;
+tinted.a=alpha;
 guiTexture.color=tinted;
 	float the_h=GameInfo.theCamera.pixelRect.height;
 float the_x=0;
