@@ -663,8 +663,4 @@ public class PlayerOutput : MonoBehaviour
 	{
 		yRot = v;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

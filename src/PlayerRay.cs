@@ -10,10 +10,6 @@ public class PlayerRay : MonoBehaviour
 
 	private int i;
 
-	public PlayerRay()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -39,9 +35,5 @@ public class PlayerRay : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -93,8 +93,4 @@ public class PoemCon : MonoBehaviour
 			poem.color = tinted;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class RainSplash : MonoBehaviour {
 
-	public RainSplash () {
-	}
-
 	public virtual void  Start () {
 		// Requires an object named "Water" in the scene.
 		transform.parent = GameObject.Find("Water").transform;

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class SwallowArea : MonoBehaviour {
 
-	public SwallowArea () {}
-
 	public virtual void Start () {
 	}
 	
