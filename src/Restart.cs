@@ -8,7 +8,7 @@ public class Restart : MonoBehaviour {
 	}
 	
 	public virtual void  Update () {
-	    if (UnityEngine.Input.GetKeyDown(KeyCode.R))
+	    if (Input.GetKeyDown(KeyCode.R))
             Application.LoadLevel(Application.loadedLevel);
 	}
 }

@@ -17,7 +17,7 @@ public class SystemController : MonoBehaviour {
 	
 	public virtual void  Update () {
 		// Holding Escape sets gameState to 3 each frame while escExit is on.
-		if(escExit && UnityEngine.Input.GetKey(KeyCode.Escape))
+		if(escExit && Input.GetKey(KeyCode.Escape))
 			GameState.gameState = 3;
 	}
 }
