@@ -135,8 +135,8 @@ public class FishGroup : MonoBehaviour
 			// before being turned back.
 			if(theDistance > 25 * theArea)      //more far more distance -> enclose again !
 			{
-				theDiffX = GameInfo.playerPos.x - (groupFish[0]).transform.position.x;
-				theDiffZ = GameInfo.playerPos.z - (groupFish[0]).transform.position.z;
+				theDiffX = GameInfo.playerPos.x - groupFish[0].transform.position.x;
+				theDiffZ = GameInfo.playerPos.z - groupFish[0].transform.position.z;
 				
 				// Converts the heading to the target into a yaw in degrees; the else branch covers
 				// targets behind on x, and below it negatives are wrapped into 0 to 360.
@@ -164,8 +164,8 @@ public class FishGroup : MonoBehaviour
 			theDistance = Vector2.Distance(new Vector2(groupFish[0].transform.position.x, groupFish[0].transform.position.z), new Vector2(groupFish[k].transform.position.x, groupFish[k].transform.position.z));
 			if (theDistance > theArea)
 			{
-				theDiffX = groupFish[0].transform.position.x - (groupFish[k]).transform.position.x;
-				theDiffZ = groupFish[0].transform.position.z - (groupFish[k]).transform.position.z;
+				theDiffX = groupFish[0].transform.position.x - groupFish[k].transform.position.x;
+				theDiffZ = groupFish[0].transform.position.z - groupFish[k].transform.position.z;
 				
 				if (theDiffX > 0)
 					theAngle = -Mathf.Atan(theDiffZ / theDiffX) * Mathf.Rad2Deg;
