@@ -49,23 +49,23 @@ public class PeachTreeSetting : MonoBehaviour {
 		Transform shadow = peachParent.GetChild(0);
 		
 		//choose peachtree by WhichTree, and decide tree color.
-		var x = 0;
+		var treeIndex = 0;
 		// Types 1 to 16 map to array index 0 to 15, so each material array needs at least 16
 		// entries.
-		if (whichTree >0 && whichTree<17) x = whichTree-1;
-		else x = Random.Range(0,16);
+		if (whichTree >0 && whichTree<17) treeIndex = whichTree-1;
+		else treeIndex = Random.Range(0,16);
 		var b = Random.Range(0.0f, 0.1f);
 		// Red stays full, green drops by b and blue by up to b, e.g. b=0.08 gives (1, 0.92, 0.92
 		// to 1).
 		var theColor = new Color(1,1-b,1-Random.Range(0.0f,b));
 		GetComponent<TreeQuality>().SetColor(theColor);
 		GetComponent<TreeQuality>().thePeachTree=peachParent;
-		GetComponent<TreeQuality>().peach=peachtree[x];
-		GetComponent<TreeQuality>().peach_hd=peachtree_hd[x];
+		GetComponent<TreeQuality>().peach=peachtree[treeIndex];
+		GetComponent<TreeQuality>().peach_hd=peachtree_hd[treeIndex];
 		// The colour, parent and materials must be set on TreeQuality before this call.
 		GetComponent<TreeQuality>().SetLowQuality();
 		//shadow
-		shadow.renderer.material=peachtreeshadow[x];
+		shadow.renderer.material=peachtreeshadow[treeIndex];
 		shadow.GetComponent<ColorChange>().SetColor(theColor);
 		//make shadow varying according to height
 		Vector3 shadowPosition = shadow.localPosition;
